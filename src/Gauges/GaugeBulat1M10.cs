@@ -4,7 +4,6 @@ using System.Data;
 
 using Zenderen.ArchiveSerialization;
 using Zenderen.Gauges.Groups;
-using Zenderen.Tools_DATA;
 
 
 namespace Zenderen.Gauges

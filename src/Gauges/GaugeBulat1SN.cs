@@ -2,7 +2,6 @@ using System.Collections;
 
 using Zenderen.ArchiveSerialization;
 using Zenderen.Gauges.Groups;
-using Zenderen.Tools_DATA;
 
 
 namespace Zenderen.Gauges

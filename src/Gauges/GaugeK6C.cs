@@ -8,7 +8,6 @@ using System.Text;
 using Zenderen.ArchiveSerialization;
 using Zenderen.Zenderen_DATA.Report;
 using Zenderen.Gauges.Groups;
-using Zenderen.Tools_DATA;
 
 
 namespace Zenderen.Gauges

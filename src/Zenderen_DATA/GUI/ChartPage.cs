@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Zenderen.Gauges.Groups;
 using System.Windows.Forms.DataVisualization.Charting;
-using Zenderen.Gauges.FilesWork;
 using System.Data;
 using System.Drawing;
 using System.IO;

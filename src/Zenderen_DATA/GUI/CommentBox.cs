@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Zenderen.Gauges;
-using Zenderen.Gauges.Points;
 using Zenderen.Gauges.Groups;
 using System.Windows.Forms.DataVisualization.Charting;
 

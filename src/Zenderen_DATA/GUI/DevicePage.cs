@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Zenderen.Gauges;
 using Zenderen.Gauges.Groups;
-using Zenderen.Gauges.Points;
 using System.Collections;
 using Zenderen.Zenderen_DATA.Report;
 

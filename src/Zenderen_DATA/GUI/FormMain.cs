@@ -817,13 +817,13 @@ namespace Zenderen.Zenderen_DATA.GUI
             // set here.
             DevicePage page = tabDevices.SelectedTab as DevicePage;
             GaugeBasic gauge = page.GetGauge();
-            IEnumerable<Groups.GroupIndexed> groups = gauge.GetGroups();
-            Groups.GroupIndexed selectedGroup = page.GetSelectedGroup();
+            IEnumerable<Gauges.Groups.GroupIndexed> groups = gauge.GetGroups();
+            Gauges.Groups.GroupIndexed selectedGroup = page.GetSelectedGroup();
 
             FormReportSource frs = new FormReportSource(groups, selectedGroup, LoadReport);
             frs.ShowDialog();
         }
-        public void LoadReport(IEnumerable<Groups.GroupIndexed> batches)
+        public void LoadReport(IEnumerable<Gauges.Groups.GroupIndexed> batches)
         {
             // The report is built from the page selected at the moment FormReportSource calls
             // back, using the groups picked in that form.

@@ -1,4 +1,4 @@
-namespace Zenderen.Zenderen_DATA.GUI
+namespace Zenderen.Zenderen_DATA.Report
 {
     using System.Collections.Generic;
     using System.Linq;
@@ -46,5 +46,11 @@ namespace Zenderen.Zenderen_DATA.GUI
         public List<GroupReport> GroupData { get { return _groupData; } }
         
         public List<string> TempFiles { get { return _tempFiles; } set { _tempFiles = value; } }
+
+        /// <summary>
+        /// Tag keys listed in the batch template by {custom_tags} and {stat_tags}.
+        /// </summary>
+        public IEnumerable<string> customTags { get; set; }
+        public IEnumerable<string> statTags { get; set; }
     }
 }

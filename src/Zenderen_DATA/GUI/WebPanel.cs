@@ -9,7 +9,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 using Microsoft.Win32;
 using Zenderen.Zenderen_DATA.Report;
-using Zenderen.Zenderen_DATA.GUI.Toolstrips;
 
 namespace Zenderen.Zenderen_DATA.GUI
 {
@@ -113,21 +112,21 @@ namespace Zenderen.Zenderen_DATA.GUI
             // Составляем панели инструментов
             // Текста
             buttonPreview.Text = strings_GUI.ButtonReportPreview;
-            buttonPreview.Image = Properties.Resources.PrintPreviewHS;
+            buttonPreview.Image = Resources.PrintPreviewHS;
             buttonPrint.Text = strings_GUI.ButtonReportPrint;
-            buttonPrint.Image = Properties.Resources.PrintHS;
+            buttonPrint.Image = Resources.PrintHS;
             buttonOpenTemplate.Text = strings_GUI.ButtonReportOpen;
-            buttonOpenTemplate.Image = Properties.Resources.openHS;
+            buttonOpenTemplate.Image = Resources.openHS;
             buttonSaveTemplate.Text = strings_GUI.ButtonReportSave;
-            buttonSaveTemplate.Image = Properties.Resources.saveHS;
+            buttonSaveTemplate.Image = Resources.saveHS;
             buttonResetChanges.Text = strings_GUI.ButtonReportReset;
-            buttonResetChanges.Image = Properties.Resources.DeleteHS;
+            buttonResetChanges.Image = Resources.DeleteHS;
             addMenu.Text = strings_GUI.MenuAddTitle;
 
             btnSaveHTML.Text = strings_GUI.ButtonSaveHTML;
-            btnSaveHTML.Image = Properties.Resources.saveHS;
+            btnSaveHTML.Image = Resources.saveHS;
             btnApplyTemplate.Text = strings_GUI.ButtonApplyTemplate;
-            btnApplyTemplate.Image = Properties.Resources.Redo;
+            btnApplyTemplate.Image = Resources.Redo;
 
             // Кнопки со значком и текстом
             buttonPrint.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
@@ -248,7 +247,7 @@ namespace Zenderen.Zenderen_DATA.GUI
 
         private void ResetBatchTemplate()
         {
-            editBatchTemplate.Text = ReportParser.ExpandBatchTemplate(reportData, Properties.Resources.batch_template);
+            editBatchTemplate.Text = ReportParser.ExpandBatchTemplate(reportData, Resources.batch_template);
         }
 
         private void ResetPageTemplate()

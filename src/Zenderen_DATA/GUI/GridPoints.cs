@@ -1,0 +1,115 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+
+namespace Zenderen.Zenderen_DATA.GUI
+{
+    /// <summary>
+    /// The points of one group, bound to the group's own table: number, value and active flag.
+    /// A typed value marks the point edited; every change raises TableChanged at once.
+    /// </summary>
+    class GridPoints : DataGridView, ToolEditUser
+    {
+        public event EventHandler TableChanged;
+        string format;
+
+        public GridPoints()
+        {
+            Dock = DockStyle.Fill;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            AllowUserToResizeRows = false;
+            RowHeadersVisible = false;
+            ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+            DataBindingComplete += GridPoints_DataBindingComplete;
+            CurrentCellDirtyStateChanged += GridPoints_CurrentCellDirtyStateChanged;
+            CellValueChanged += GridPoints_CellValueChanged;
+        }
+
+        public void LoadData(DataTable live, string format)
+        {
+            this.format = format;
+            DataSource = live;
+        }
+
+        void GridPoints_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            DataTable table = (DataTable)DataSource;
+            foreach (DataGridViewColumn column in Columns)
+            {
+                column.HeaderText = table.Columns[column.DataPropertyName].Caption;
+                column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            }
+            Columns["raw"].Visible = false;
+            Columns["formatted"].Visible = false;
+            Columns["isEdited"].Visible = false;
+            Columns["index"].ReadOnly = true;
+            Columns["index"].DisplayIndex = 0;
+            Columns["final"].DisplayIndex = 1;
+            Columns["final"].DefaultCellStyle.Format = format;
+            Columns["isActive"].DisplayIndex = 2;
+        }
+
+        /// <summary>
+        /// A check box commits at once, not when the cell is left.
+        /// </summary>
+        void GridPoints_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+                CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
+
+        void GridPoints_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0)
+                return;
+            if (Columns[e.ColumnIndex].Name == "final")
+                ((DataRowView)Rows[e.RowIndex].DataBoundItem)["isEdited"] = true;
+            if (TableChanged != null)
+                TableChanged(this, EventArgs.Empty);
+        }
+
+        #region ToolEditUser Members
+        public ToolstripOptions[] GetToolEditAbilities()
+        {
+            return new ToolstripOptions[] { ToolstripOptions.Copy, ToolstripOptions.SelectAll };
+        }
+
+        /// <summary>
+        /// The selected cells as tab-separated text, or null when nothing is selected.
+        /// </summary>
+        public string GetClipboardString()
+        {
+            DataObject content = GetClipboardContent();
+            return (content == null) ? null : content.GetText();
+        }
+
+        public void SetContextMenuStrip(ToolStripItem[] items)
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.ShowCheckMargin = false;
+            menu.Items.AddRange(items);
+            menu.Opening += ContextMenuStrip_Opening;
+            ContextMenuStrip = menu;
+        }
+
+        public int GetClickedItemIndex(ToolStripItem item)
+        {
+            if (ContextMenuStrip != null)
+                return ContextMenuStrip.Items.IndexOf(item);
+            return -1;
+        }
+        #endregion
+
+        /// <summary>
+        /// The menu opens only over a cell.
+        /// </summary>
+        void ContextMenuStrip_Opening(object sender, CancelEventArgs e)
+        {
+            System.Drawing.Point pos = PointToClient(Control.MousePosition);
+            e.Cancel = HitTest(pos.X, pos.Y).Type != DataGridViewHitTestType.Cell;
+        }
+    }
+}

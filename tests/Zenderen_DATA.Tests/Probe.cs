@@ -1,0 +1,22 @@
+using System.Reflection;
+
+namespace Zenderen.Tests
+{
+    /// <summary>
+    /// Reads and calls private members of the program's forms, as a user's clicks reach them.
+    /// </summary>
+    static class Probe
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, All).GetValue(target);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, All).Invoke(target, args);
+        }
+    }
+}

@@ -1,4 +1,8 @@
 using System.Reflection;
+using Xunit;
+
+// The forms share Settings.Default and one UI thread model: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Zenderen.Tests
 {

@@ -91,6 +91,7 @@ namespace Zenderen.Zenderen_DATA.Report
             forParse = forParse.Replace("{gauge}", report.Gauge);
             forParse = forParse.Replace("{comment}", report.Comment);
             forParse = forParse.Replace("{date_current}", report.DateCurrent);
+            forParse = forParse.Replace(ReportParserStrings.strBatchQuantity, report.GroupData.Count.ToString());
 
             foreach (GroupReport data in report.GroupData)
             {

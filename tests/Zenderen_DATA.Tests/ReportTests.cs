@@ -33,27 +33,25 @@ namespace Zenderen.Tests
             return new GaugeK5(dump);
         }
 
-        // Interim: what DevicePage.generate_ReportData builds, with two image files per group.
-        static ReportData Data(GaugeK5 gauge, IEnumerable<GroupIndexed> batches)
+        // Opens the gauge as a page of the main window, as a read or an opened file does.
+        static DevicePage Page(FormMain main, GaugeBasic gauge)
         {
-            ReportData rd = new ReportData { Gauge = "K5", DateCurrent = "01.01.2026", Comment = "c", TempFiles = new List<string>() };
-            rd.customTags = gauge.GetCustomTagKeys();
-            rd.statTags = new string[0];
-            foreach (GroupIndexed b in batches)
-            {
-                Dictionary<string, string[]> tags = gauge.GetGroupTagsAndValues(b);
-                foreach (string chart in new[] { "points", "hist" })
-                {
-                    string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
-                    using (Bitmap bmp = new Bitmap(4, 4)) bmp.Save(png);
-                    rd.TempFiles.Add(png);
-                    tags.Add("{chart_" + chart + "}", new[] { "<img src=\"" + png + "\"/><br/>", chart });
-                }
-                int len;
-                string[,] table = b.group.GetActivePointsStringsTable(out len);
-                rd.GroupData.Add(new GroupReport { TableLen = len, TableData = table, TagsAndValues = tags, Index = b.ix });
-            }
-            return rd;
+            DevicePage page = new DevicePage(gauge, Probe.Get<FormMain.ToolstripProvider>(main, "toolstripEditProvider"), "");
+            TabControl tabs = Probe.Get<TabControl>(main, "tabDevices");
+            tabs.Controls.Add(page);
+            tabs.SelectTab(page);
+            main.Show();
+            Application.DoEvents();
+            return page;
+        }
+
+        // The report window LoadReport opens for the page's groups.
+        static WebPanel Report(FormMain main, GaugeBasic gauge)
+        {
+            Page(main, gauge);
+            main.LoadReport(gauge.GetGroups());
+            Application.DoEvents();
+            return Probe.Get<WebPanel>(Application.OpenForms.OfType<FormReport>().Last(), "webPanel");
         }
 
         // Answers the next modal dialog (a file dialog here) once the message loop shows it.
@@ -86,61 +84,167 @@ namespace Zenderen.Tests
             });
         }
 
-        static T Field<T>(WebPanel panel, string name)
+        static T Get<T>(object target, string field)
         {
-            return Probe.Get<T>(panel, name);
+            return Probe.Get<T>(target, field);
+        }
+
+        static void Tab(WebPanel panel, string page)
+        {
+            Get<TabControl>(panel, "tabControl").SelectedTab = Get<TabPage>(panel, page);
+        }
+
+        static void Click(WebPanel panel, string button)
+        {
+            Get<ToolStripButton>(panel, button).PerformClick();
+            Application.DoEvents();
+        }
+
+        static int Count(string text, string part)
+        {
+            return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
         }
 
         [Fact]
-        public void ReportSourceTicksSelectedGroupAndSelectLoadsTickedInOrder()
+        public void ReportButtonOffersPageGroupsAndSelectBuildsReportOfTickedOnes()
         {
-            GaugeK5 gauge = Gauge(new[] { 11 }, new[] { 22 }, new[] { 33 });
-            GroupIndexed selected = gauge.GetGroups().ElementAt(1);
-            List<int> loaded = null;
-            using (FormReportSource f = new FormReportSource(gauge.GetGroups(), selected, b => loaded = b.Select(g => g.ix).ToList()))
+            GaugeK5 gauge = Gauge(new[] { 111, 112 }, new[] { 221, 222 }, new[] { 331 });
+            using (FormMain main = new FormMain())
             {
-                f.Show();
-                CheckedListBox list = Probe.Get<CheckedListBox>(f, "listGroups");
-                Assert.Equal(new[] { 1 }, list.CheckedIndices.Cast<int>());
-                list.SetItemChecked(2, true);
-                Probe.Get<Button>(f, "buttonSelect").PerformClick();
-                Assert.Equal(new[] { 2, 3 }, loaded);
-                Assert.Equal(DialogResult.OK, f.DialogResult);
-                Probe.Get<Button>(f, "buttonSelectAll").PerformClick();
-                Probe.Get<Button>(f, "buttonSelect").PerformClick();
-                Assert.Equal(new[] { 1, 2, 3 }, loaded);
+                DataGridView grid = Get<GridGroups>(Page(main, gauge), "gridGroups");
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                int[] ticked = null;
+                OnModal(f =>
+                {
+                    CheckedListBox list = Get<CheckedListBox>(f, "listGroups");
+                    ticked = list.CheckedIndices.Cast<int>().ToArray();
+                    Get<Button>(f, "buttonSelectAll").PerformClick();
+                    list.SetItemChecked(0, false);
+                    Get<Button>(f, "buttonSelect").PerformClick();
+                });
+                Get<ToolStripButton>(main, "buttonReport").PerformClick();
+                Application.DoEvents();
+                Assert.Equal(new[] { 1 }, ticked);
+
+                WebPanel panel = Get<WebPanel>(Application.OpenForms.OfType<FormReport>().Single(), "webPanel");
+                string code = Get<RichTextBox>(panel, "editCode").Text;
+                Assert.Contains("<td class=\"vheader\">Groups</td><td>2</td>", code);
+                Assert.DoesNotContain("<td>11.1</td>", code);
+                foreach (string v in new[] { "22.1", "22.2", "33.1" })
+                    Assert.Contains("<td>" + v + "</td>", code);
+                Assert.Equal(2, Count(code, "<table class=\"readings\">"));
+                Assert.Equal(1 + 2, Count(code, "<table class=\"taglist\""));
+                Assert.Equal(4, Count(code, "<img src=\""));
+                Assert.DoesNotMatch(@"\{\w+\}", code);
+                panel.FindForm().Close();
             }
         }
 
         [Fact]
-        public void ReportWindowShowsBothGroupsAndSaveHtmlCopiesImages()
+        public void GroupWithNoActivePointsStillGivesReport()
         {
-            GaugeK5 gauge = Gauge(new[] { 123, 456 }, new[] { 789 });
-            ReportData rd = Data(gauge, gauge.GetGroups());
+            GaugeK5 gauge = Gauge(new[] { 111, 112 });
+            foreach (System.Data.DataRow row in gauge.GetGroup(0).GetPointsTable().Rows)
+                row["isActive"] = false;
+            using (FormMain main = new FormMain())
+            {
+                WebPanel panel = Report(main, gauge);
+                string code = Get<RichTextBox>(panel, "editCode").Text;
+                Assert.Contains("<tr class=\"hheader\">", code);
+                Assert.DoesNotContain("<td>11.1</td>", code);
+                Assert.Equal(2, Count(code, "<img src=\""));
+                panel.FindForm().Close();
+            }
+        }
+
+        [Fact]
+        public void TagFromMenuIsInsertedAndApplyFillsIt()
+        {
+            using (FormMain main = new FormMain())
+            {
+                WebPanel panel = Report(main, Gauge(new[] { 111 }, new[] { 221 }));
+                Tab(panel, "pageTemplate");
+                RichTextBox template = Get<RichTextBox>(panel, "editPageTemplate");
+                template.Text = "";
+                ToolStripDropDownButton menu = Get<ToolStripDropDownButton>(panel, "addMenu");
+                menu.DropDownItems.OfType<DropDownString>().Single(i => i.Text2 == "{batch_quantity}").PerformClick();
+                template.SelectedText = "/";
+                ToolStripMenuItem group2 = (ToolStripMenuItem)menu.DropDownItems[menu.DropDownItems.Count - 1];
+                group2.DropDownItems.OfType<DropDownString>().Single(i => i.Text2 == "{batch_index}{2}").PerformClick();
+                Click(panel, "btnApplyTemplate");
+                Assert.Equal("2/2", Get<RichTextBox>(panel, "editCode").Text);
+                panel.FindForm().Close();
+            }
+        }
+
+        [Fact]
+        public void EditedBatchTemplateAppliesToEveryGroupAndResetRestoresBoth()
+        {
+            using (FormMain main = new FormMain())
+            {
+                WebPanel panel = Report(main, Gauge(new[] { 111 }, new[] { 221 }));
+                RichTextBox batch = Get<RichTextBox>(panel, "editBatchTemplate");
+                RichTextBox page = Get<RichTextBox>(panel, "editPageTemplate");
+                string batchText = batch.Text, pageText = page.Text;
+                Tab(panel, "pageBatchTemplate");
+                batch.Text = "<p>{batch_index}</p>";
+                Click(panel, "btnApplyTemplate");
+                string code = Get<RichTextBox>(panel, "editCode").Text;
+                Assert.Contains("<p>1</p>", code);
+                Assert.Contains("<p>2</p>", code);
+                Click(panel, "buttonResetChanges");
+                Assert.Equal(batchText, batch.Text);
+                Assert.Equal(pageText, page.Text);
+                panel.FindForm().Close();
+            }
+        }
+
+        // The file dialogs are real: a timer types the path into Mono's dialog and presses its button.
+        [Fact]
+        public void TemplateSavedToFileOpensAgain()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".html");
+            using (FormMain main = new FormMain())
+            {
+                WebPanel panel = Report(main, Gauge(new[] { 111 }));
+                RichTextBox batch = Get<RichTextBox>(panel, "editBatchTemplate");
+                string batchText = batch.Text;
+                Tab(panel, "pageBatchTemplate");
+                FileDialog(file);
+                Click(panel, "buttonSaveTemplate");
+                Assert.Equal(batchText, File.ReadAllText(file));
+                batch.Text = "x";
+                Click(panel, "btnApplyTemplate");
+                FileDialog(file);
+                Click(panel, "buttonOpenTemplate");
+                Assert.Equal(batchText, batch.Text);
+                Assert.Contains("<td>11.1</td>", Get<RichTextBox>(panel, "editCode").Text);
+                panel.FindForm().Close();
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void SavedHtmlShowsImagesFromItsFolderAndClosingDeletesTempImages()
+        {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(dir);
-            using (FormReport form = new FormReport(rd))
+            using (FormMain main = new FormMain())
             {
-                form.Show();
-                Application.DoEvents();
-                WebPanel panel = Probe.Get<WebPanel>(form, "webPanel");
-                string code = Field<RichTextBox>(panel, "editCode").Text;
-                Assert.Contains("<td>12.3</td>", code);
-                Assert.Contains("<td>78.9</td>", code);
-                Assert.Equal(2, code.Split(new[] { "<table class=\"readings\">" }, StringSplitOptions.None).Length - 1);
-                Assert.All(rd.TempFiles, p => Assert.Contains(p, code));
-
+                WebPanel panel = Report(main, Gauge(new[] { 111 }, new[] { 221 }));
+                List<string> images = Get<ReportData>(panel, "reportData").TempFiles;
                 FileDialog(Path.Combine(dir, "Lot.html"));
-                Field<ToolStripButton>(panel, "btnSaveHTML").PerformClick();
+                Click(panel, "btnSaveHTML");
                 string saved = File.ReadAllText(Path.Combine(dir, "Lot.html"));
-                foreach (string p in rd.TempFiles)
+                Assert.Equal(4, images.Count);
+                foreach (string p in images)
                 {
                     Assert.True(File.Exists(Path.Combine(dir, "Lot", Path.GetFileName(p))));
-                    Assert.Contains("src=\"Lot/" + Path.GetFileName(p) + "\"", saved);
+                    Assert.Contains("<img src=\"Lot/" + Path.GetFileName(p) + "\"", saved);
                     Assert.DoesNotContain(p, saved);
                 }
-                form.Close();
-                Assert.All(rd.TempFiles, p => Assert.False(File.Exists(p)));
+                panel.FindForm().Close();
+                Assert.All(images, p => Assert.False(File.Exists(p)));
             }
             Directory.Delete(dir, true);
         }

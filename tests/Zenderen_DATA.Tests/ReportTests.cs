@@ -40,6 +40,7 @@ namespace Zenderen.Tests
             TabControl tabs = Probe.Get<TabControl>(main, "tabDevices");
             tabs.Controls.Add(page);
             tabs.SelectTab(page);
+            tabs.Visible = true;
             main.Show();
             Application.DoEvents();
             return page;

@@ -56,6 +56,7 @@ namespace Zenderen.Zenderen_DATA.GUI
             this.SuspendLayout();
             // listGroups
             listGroups.CheckOnClick = true;
+            listGroups.IntegralHeight = false;
             listGroups.Dock = DockStyle.Fill;
             // groupBox
             groupBox.Text = strings_GUI.FormReportGroup;

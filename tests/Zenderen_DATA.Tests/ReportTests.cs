@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using Zenderen.Gauges;
-using Zenderen.Gauges.Groups;
 using Zenderen.Zenderen_DATA.GUI;
 using Zenderen.Zenderen_DATA.Report;
 
@@ -55,7 +53,7 @@ namespace Zenderen.Tests
             return Probe.Get<WebPanel>(Application.OpenForms.OfType<FormReport>().Last(), "webPanel");
         }
 
-        // Answers the next modal dialog (a file dialog here) once the message loop shows it.
+        // ShowDialog blocks the test: a timer answers the next modal dialog once the loop shows it.
         static void OnModal(Action<Form> act)
         {
             Timer timer = new Timer { Interval = 100 };
@@ -64,7 +62,7 @@ namespace Zenderen.Tests
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
                 if (f == null)
                     return;
-                timer.Stop();
+                timer.Dispose();
                 act(f);
             };
             timer.Start();

@@ -323,6 +323,10 @@ namespace Zenderen.Zenderen_DATA.GUI
             // The designer placed the edit strip above the main strip. These two lines swap them,
             // putting the main strip at the top and the edit strip directly under it.
             toolStripEdit.Location = new System.Drawing.Point(0, toolStripMain.Height);
+            // Mono's strip panel keeps a single row, which would hide the edit strip below it; there
+            // the edit strip goes to the right of the main strip.
+            if (Type.GetType("Mono.Runtime") != null)
+                toolStripEdit.Location = new System.Drawing.Point(toolStripMain.Width, 0);
             toolstripEditProvider = new ToolstripProvider(
                     new ToolStripItem[] { buttonCopy, buttonPaste, buttonSelectAll },
                     new ToolstripOptions[] { ToolstripOptions.Copy, ToolstripOptions.Paste, ToolstripOptions.SelectAll }

@@ -32,11 +32,19 @@ namespace Zenderen.Gauges
         public GaugeKT(MFCArchiveReader archiveReader, GaugeTypes typeFromFileExtension)
             : base(archiveReader, typeFromFileExtension)
         {
-            for (int i = 0; i < groupList.Count; i++)
+            // The open code catches only GaugeException here: a file cut in the keys is corrupted.
+            try
             {
-                string key;
-                archiveReader.Read(out key);
-                ((GroupKT)GetGroup(i)).SetScale(key);
+                for (int i = 0; i < groupList.Count; i++)
+                {
+                    string key;
+                    archiveReader.Read(out key);
+                    ((GroupKT)GetGroup(i)).SetScale(key);
+                }
+            }
+            catch (System.IO.EndOfStreamException)
+            {
+                throw new GaugeException(strings_Gauges.DataFileCorruptedException);
             }
         }
 

@@ -175,6 +175,9 @@ namespace Zenderen.Tests
             DataTable points = gauge.GetGroup(0).GetPointsTable();
             Assert.Equal(first, points.Rows.Cast<DataRow>().Select(r => (float)r["formatted"]));
             Assert.Equal(family.StartsWith("1m") || family == "5b" ? 1 : 2, gauge.GetGroupNum());
+            if (family.StartsWith("kt"))
+                // The scale: KTU/KTD by the dump's code, KT/KTS by the key in the batch's first record.
+                Assert.Equal(family == "kts" ? "HB" : "HRC", gauge.GetGroup(0).GetUnits());
             // A user edit, an excluded point, page and batch comments.
             points.Rows[0]["final"] = 99.5f;
             points.Rows[0]["isEdited"] = true;

@@ -153,6 +153,7 @@ namespace Zenderen.Tests
             yield return new object[] { "1m", GaugeTypes.Bulat_1M, new[] { 12.3f, 1.25f } };
             yield return new object[] { "1m10", GaugeTypes.Bulat_1M, new[] { 12.3f, 5f } };
             yield return new object[] { "1s", GaugeTypes.Bulat_1S, new[] { 12.3f, 1.25f } };
+            // A 1S file with the 1SN flag: the open reads it again as 1SN.
             yield return new object[] { "1sn", GaugeTypes.Bulat_1SN, new[] { 12.3f, 5f } };
             yield return new object[] { "2b", GaugeTypes.Bulat_2, new[] { 12.3f, 5f } };
             yield return new object[] { "5b", GaugeTypes.Bulat_5, new[] { 12.3f, 5f } };
@@ -204,8 +205,8 @@ namespace Zenderen.Tests
 
         public static IEnumerable<object[]> BadFiles()
         {
-            // Cut in the common section, cut after it in KT's scale keys, another gauge's
-            // extension, an extension of no gauge.
+            // Cut in the common section, cut after it (80 bytes) in KT's scale keys, another
+            // gauge's extension, an extension of no gauge.
             yield return new object[] { 10, "ktc", "DataFileCorruptedException" };
             yield return new object[] { 80, "ktc", "DataFileCorruptedException" };
             yield return new object[] { 0, "kts", "WrongReadFileExtensionException" };

@@ -87,7 +87,10 @@ namespace Zenderen.Zenderen_DATA.GUI
 
         void commentBox_TextChanged(object sender, EventArgs e)
         {
-            docChanged = true;
+            // The binding also sets the text when the page is shown; only the user's own typing
+            // or pasting, in the focused box, changes the document.
+            if (commentBox.Focused)
+                docChanged = true;
         }
         #endregion
 

@@ -24,7 +24,7 @@ namespace Zenderen.Zenderen_DATA.GUI
             ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
             AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             DataBindingComplete += GridPoints_DataBindingComplete;
-            CurrentCellDirtyStateChanged += GridPoints_CurrentCellDirtyStateChanged;
+            CellContentClick += GridPoints_CellContentClick;
             CellValueChanged += GridPoints_CellValueChanged;
         }
 
@@ -46,18 +46,19 @@ namespace Zenderen.Zenderen_DATA.GUI
             Columns["formatted"].Visible = false;
             Columns["isEdited"].Visible = false;
             Columns["index"].ReadOnly = true;
-            Columns["index"].DisplayIndex = 0;
-            Columns["final"].DisplayIndex = 1;
             Columns["final"].DefaultCellStyle.Format = format;
+            // Set from the last, as Mono moves the other columns otherwise.
             Columns["isActive"].DisplayIndex = 2;
+            Columns["final"].DisplayIndex = 1;
+            Columns["index"].DisplayIndex = 0;
         }
 
         /// <summary>
-        /// A check box commits at once, not when the cell is left.
+        /// A check box commits at once, not when the cell is left (the click or Space has toggled it).
         /// </summary>
-        void GridPoints_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        void GridPoints_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+            if (CurrentCell is DataGridViewCheckBoxCell)
                 CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 

@@ -390,6 +390,9 @@ namespace Zenderen.Zenderen_DATA.GUI
                 data.Rows[5]["units"] = "";
                 data.Rows[6]["units"] = "";
             }
+            // Mono leaves the cell padding out of an AllCells width, which cuts the values short.
+            for (int i = 0; i < 2; i++)
+                Columns[i].Width = Columns[i].MinimumWidth = data.Rows.Cast<DataRow>().Max(r => TextRenderer.MeasureText((string)r[i], Font).Width) + DefaultCellStyle.Padding.Horizontal;
             // Сносим выделение
             this.ClearSelection();
         }

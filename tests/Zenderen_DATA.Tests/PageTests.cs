@@ -118,18 +118,18 @@ namespace Zenderen.Tests
         }
 
         [Fact]
-        public void CopyButtonPutsTheSelectedPointCellsOnTheClipboard()
+        public void SelectAllAndCopyButtonsPutTheShownPointCellsOnTheClipboard()
         {
             GridPoints points = Field<GridPoints>("gridPoints");
             points.Focus();
             Pump();
-            points.ClearSelection();
-            points.Rows[0].Cells["final"].Selected = true;
-            points.Rows[1].Cells["final"].Selected = true;
-            Clipboard.Clear();
-            Probe.Get<ToolStripButton>(form, "buttonCopy").PerformClick();
-            Assert.Equal(new[] { "12.3", "13.0" }, Clipboard.GetText().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
             Assert.False(Probe.Get<ToolStripButton>(form, "buttonPaste").Enabled);
+            Clipboard.Clear();
+            Probe.Get<ToolStripButton>(form, "buttonSelectAll").PerformClick();
+            Probe.Get<ToolStripButton>(form, "buttonCopy").PerformClick();
+            string[] lines = Clipboard.GetText().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(4, lines.Length);
+            Assert.Equal("2\t13.0\tTrue", lines[1]);
         }
 
         [Fact]

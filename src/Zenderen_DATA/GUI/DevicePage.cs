@@ -55,17 +55,17 @@ namespace Zenderen.Zenderen_DATA.GUI
             gridPoints.TableChanged += new EventHandler(gridPoints_TableChanged);
             gridPoints.Enter +=new EventHandler(child_Enter);
             gridPoints.Leave += new EventHandler(child_Leave);
-            gridPoints.MouseUp += new MouseEventHandler(child_MouseUp);
+            gridPoints.MouseDown += new MouseEventHandler(child_MouseUp);
           
             statBox = new StatBox();
             statBox.Enter += new EventHandler(child_Enter);
             statBox.Leave += new EventHandler(child_Leave);
-            statBox.MouseUp += new MouseEventHandler(child_MouseUp);
+            statBox.MouseDown += new MouseEventHandler(child_MouseUp);
 
             commentBox = new CommentBox(gauge);
             commentBox.Enter += new EventHandler(child_Enter);
             commentBox.Leave += new EventHandler(child_Leave);
-            commentBox.MouseUp += new MouseEventHandler(child_MouseUp);
+            commentBox.MouseDown += new MouseEventHandler(child_MouseUp);
             commentBox.TextChanged += new EventHandler(commentBox_TextChanged);
 
             gaugeInfoBox = new GaugeInfoBox(
@@ -178,7 +178,7 @@ namespace Zenderen.Zenderen_DATA.GUI
         #region Обработчики событий
         /// <summary>
         /// A right click moves focus to the control first, so Enter configures the toolstrip and
-        /// context menu before the menu shows.
+        /// context menu before the menu shows. Hooked to MouseDown: Mono shows the menu before MouseUp.
         /// </summary>
         void child_MouseUp(object sender, MouseEventArgs e)
         {

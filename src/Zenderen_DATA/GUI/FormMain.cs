@@ -323,6 +323,8 @@ namespace Zenderen.Zenderen_DATA.GUI
             // The designer placed the edit strip above the main strip. These two lines swap them,
             // putting the main strip at the top and the edit strip directly under it.
             toolStripEdit.Location = new System.Drawing.Point(0, toolStripMain.Height);
+            // Mono keeps one row in a tool strip panel, sized to it; this leaves room for the second.
+            toolStripContainer1.TopToolStripPanel.MinimumSize = new System.Drawing.Size(0, toolStripMain.Height + toolStripEdit.Height);
             toolstripEditProvider = new ToolstripProvider(
                     new ToolStripItem[] { buttonCopy, buttonPaste, buttonSelectAll },
                     new ToolstripOptions[] { ToolstripOptions.Copy, ToolstripOptions.Paste, ToolstripOptions.SelectAll }

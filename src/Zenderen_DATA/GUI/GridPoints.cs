@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Zenderen.Zenderen_DATA.GUI
@@ -21,7 +23,6 @@ namespace Zenderen.Zenderen_DATA.GUI
             AllowUserToDeleteRows = false;
             AllowUserToResizeRows = false;
             RowHeadersVisible = false;
-            ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
             AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             DataBindingComplete += GridPoints_DataBindingComplete;
             CellContentClick += GridPoints_CellContentClick;
@@ -79,12 +80,22 @@ namespace Zenderen.Zenderen_DATA.GUI
         }
 
         /// <summary>
-        /// The selected cells as tab-separated text, or null when nothing is selected.
+        /// The selected cells of the shown columns as tab-separated lines, or null when nothing is
+        /// selected (Mono's GetClipboardContent takes the hidden columns in too).
         /// </summary>
         public string GetClipboardString()
         {
-            DataObject content = GetClipboardContent();
-            return (content == null) ? null : content.GetText();
+            List<string> lines = new List<string>();
+            foreach (DataGridViewRow row in Rows)
+            {
+                List<string> cells = new List<string>();
+                foreach (DataGridViewColumn column in Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex))
+                    if (row.Cells[column.Index].Selected)
+                        cells.Add(Convert.ToString(row.Cells[column.Index].FormattedValue));
+                if (cells.Count > 0)
+                    lines.Add(string.Join("\t", cells));
+            }
+            return (lines.Count == 0) ? null : string.Join(Environment.NewLine, lines);
         }
 
         public void SetContextMenuStrip(ToolStripItem[] items)

@@ -187,7 +187,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (values.Count == 0)
                 return max ? 1 : 0;
             double lo = values.Min(), hi = values.Max();
-            double margin = (hi == lo) ? 1 : (isX ? 0 : (hi - lo) / 10);
+            // Columns stand on zero; a margin on X is half the step between points.
+            if (!isX && !max && lo >= 0 && chart.Series.Any(s => s.ChartType != SeriesChartType.Line))
+                return 0;
+            double margin = (hi == lo) ? 1 : isX ? (IsMarginVisible ? (hi - lo) / (values.Count - 1) / 2 : 0) : (hi - lo) / 10;
             return max ? hi + margin : lo - margin;
         }
 

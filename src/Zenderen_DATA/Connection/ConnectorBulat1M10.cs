@@ -70,8 +70,7 @@ namespace Zenderen.Zenderen_DATA.Connection
                     port.Write(queryAllMemory, 0, queryAllMemory.Length);
 
                     // Считывание длиться, пока подпрограмма DataReceivedHandler не закончит работу из-за обнаружения конца.
-                    while (!readingFinished)
-                    { }
+                    WaitReadingFinished();
 
                     // The same two-byte command is sent again after the end of data is detected,
                     // before the port is closed.

@@ -77,8 +77,7 @@ namespace Zenderen.Zenderen_DATA.Connection
                     port.Open();
 
                     // Считывание длиться, пока подпрограмма DataReceivedHandler не закончит работу из-за обнаружения конца.
-                    while (!readingFinished)
-                    { }
+                    WaitReadingFinished();
 
                     // gaugeType is decided by the handler from the first two bytes. It is read
                     // only after readingFinished, so the matching parser is chosen.

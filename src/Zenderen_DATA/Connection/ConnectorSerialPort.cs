@@ -26,6 +26,20 @@ namespace Zenderen.Zenderen_DATA.Connection
         protected abstract GaugeBasic GaugeConstruct(ArrayList buf);
         protected abstract void DataReceivedHandler(object sender, SerialDataReceivedEventArgs e);
 
+        /// <summary>
+        /// Waits until the handler sets readingFinished. Mono never raises DataReceived, so there
+        /// the wait calls the handler itself while bytes wait in the port.
+        /// </summary>
+        protected void WaitReadingFinished()
+        {
+            bool mono = System.Type.GetType("Mono.Runtime") != null;
+            while (!readingFinished)
+            {
+                if (mono && port.BytesToRead > 0)
+                    DataReceivedHandler(port, null);
+            }
+        }
+
         public override void AcceptDeviceData(object args)
         {
             // Created before the type check so the finally block always has a non-null port.
@@ -51,9 +65,7 @@ namespace Zenderen.Zenderen_DATA.Connection
                         port.DataReceived += DataReceivedHandler;
                         port.Open();
 
-                        while ((!readingFinished))
-                        {
-                        }
+                        WaitReadingFinished();
 
                         GaugeBasic gauge = GaugeConstruct(buf);
 

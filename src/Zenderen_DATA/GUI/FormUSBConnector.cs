@@ -1,13 +1,30 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Zenderen.Gauges;
 using Zenderen.Zenderen_DATA.Connection;
 
 namespace Zenderen.Zenderen_DATA.GUI
 {
-    // SKELETON: filled by the connection work.
+    /// <summary>
+    /// Dialog that looks for a USB gauge with each connector in turn until one finds it, then reads
+    /// the gauge on a worker thread. The gauge reaches the accepter before ShowDialog returns.
+    /// </summary>
     class FormUSBConnector : Form
     {
+        NewGaugeAccepter accepter;
+        List<IConnectorUSB> connectors;
+        Thread worker;
+
+        System.Windows.Forms.Timer searchTimer;
+        TextBox textInfo;
+        TextBox textHelp;
+        ProgressBar progressBar;
+        Button buttonCancel;
+
         public FormUSBConnector(NewGaugeAccepter accepter, IConnectorUSB connector)
             : this(accepter, new List<IConnectorUSB> { connector })
         {
@@ -15,7 +32,124 @@ namespace Zenderen.Zenderen_DATA.GUI
 
         public FormUSBConnector(NewGaugeAccepter accepter, List<IConnectorUSB> connectors)
         {
-            throw new NotImplementedException();
+            this.accepter = accepter;
+            this.connectors = connectors;
+            InitializeComponent();
+            Text = strings_GUI.FormConnectorHeader + GaugeTypesStrings.GetStringConnection(connectors[0].GetGaugeType());
+            // The first connector's help is shown; a connector without help hides the box.
+            textHelp.Text = connectors[0].GetHelp();
+            textHelp.Visible = textHelp.Text != "";
+            textInfo.Text = strings_Connection.ConnectionNotDetected;
+            searchTimer.Start();
+        }
+
+        /// <summary>
+        /// One search round: each connector looks for its device and its answer is shown. A
+        /// connector that cannot search (no driver key, no HID library) shows its error instead.
+        /// The first one found is read on a background thread, and the search stops.
+        /// </summary>
+        void searchTimer_Tick(object sender, EventArgs e)
+        {
+            List<string> texts = new List<string>();
+            foreach (IConnectorUSB connector in connectors)
+            {
+                string info;
+                bool found;
+                try
+                {
+                    found = connector.SearchDevice(out info);
+                }
+                catch (Exception ex)
+                {
+                    found = false;
+                    info = ex.Message;
+                }
+                if (found)
+                {
+                    searchTimer.Stop();
+                    textInfo.Text = info;
+                    worker = new Thread(connector.AcceptDeviceData);
+                    worker.IsBackground = true;
+                    worker.Start(connector.GetThreadParams(accepter, this, Progress, CloseByConnector));
+                    return;
+                }
+                texts.Add(info);
+            }
+            textInfo.Text = string.Join(Environment.NewLine + Environment.NewLine, texts.Distinct());
+        }
+
+        void Progress(int max, int value)
+        {
+            progressBar.Maximum = max;
+            progressBar.Value = Math.Min(value, max);
+        }
+
+        void CloseByConnector()
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// A worker that has handed over its gauge suspends itself; one still reading is stopped.
+        /// Abort on a suspended thread throws on .NET, which then needs Resume to finish it.
+        /// </summary>
+        void FormUSBConnector_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            searchTimer.Stop();
+            if (worker == null)
+                return;
+            try
+            {
+                worker.Abort();
+            }
+            catch (ThreadStateException)
+            {
+                worker.Resume();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                searchTimer.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            searchTimer = new System.Windows.Forms.Timer();
+            textInfo = new TextBox();
+            textHelp = new TextBox();
+            progressBar = new ProgressBar();
+            buttonCancel = new Button();
+            SuspendLayout();
+            searchTimer.Interval = 500;
+            searchTimer.Tick += new EventHandler(searchTimer_Tick);
+            textInfo.Location = new Point(12, 12);
+            textInfo.Size = new Size(420, 120);
+            textInfo.Multiline = true;
+            textInfo.ReadOnly = true;
+            textHelp.Location = new Point(12, 140);
+            textHelp.Size = new Size(420, 120);
+            textHelp.Multiline = true;
+            textHelp.ReadOnly = true;
+            textHelp.ScrollBars = ScrollBars.Vertical;
+            progressBar.Location = new Point(12, 268);
+            progressBar.Size = new Size(420, 20);
+            buttonCancel.Location = new Point(332, 296);
+            buttonCancel.Size = new Size(100, 26);
+            buttonCancel.Text = strings_GUI.CancelButtonText;
+            buttonCancel.DialogResult = DialogResult.Cancel;
+            ClientSize = new Size(444, 334);
+            Controls.AddRange(new Control[] { textInfo, textHelp, progressBar, buttonCancel });
+            CancelButton = buttonCancel;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            FormClosed += new FormClosedEventHandler(FormUSBConnector_FormClosed);
+            ResumeLayout(false);
         }
     }
 }

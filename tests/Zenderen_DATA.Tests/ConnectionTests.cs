@@ -144,7 +144,7 @@ namespace Zenderen.Tests
             {
                 if (++ticks < 8)
                     return;
-                text = Probe.Get<TextBox>(dialog, "textInfo").Text;
+                text = Probe.Get<Label>(dialog, "labelInfo").Text;
                 worker = Probe.Get<Thread>(dialog, "worker");
                 Probe.Get<Button>(dialog, "buttonCancel").PerformClick();
             }, "Coating thickness", Name(GaugeTypes.Zenderen_K6c));
@@ -164,7 +164,7 @@ namespace Zenderen.Tests
         public void HidGaugeIsReadThroughTheK5EntryIntoANewTab()
         {
             // The K5 entry looks for a K5 on USB virtual COM and for a K6C working as a K5 on HID.
-            Environment.SetEnvironmentVariable("HIDAPI_DUMP", Path.Combine(Devices, "k5.hex"));
+            Environment.SetEnvironmentVariable("HIDAPI_DUMP", Path.Combine(Devices, "k5hid.hex"));
             GaugeBasic gauge = Read(dialog => { }, null, "Coating thickness", Name(GaugeTypes.Zenderen_K5));
 
             Assert.Equal(GaugeTypes.Zenderen_K5, gauge.GetGaugeType());

@@ -20,8 +20,8 @@ namespace Zenderen.Zenderen_DATA.GUI
         Thread worker;
 
         System.Windows.Forms.Timer searchTimer;
-        TextBox textInfo;
-        TextBox textHelp;
+        Label labelInfo;
+        Label labelHelp;
         ProgressBar progressBar;
         Button buttonCancel;
 
@@ -36,10 +36,9 @@ namespace Zenderen.Zenderen_DATA.GUI
             this.connectors = connectors;
             InitializeComponent();
             Text = strings_GUI.FormConnectorHeader + GaugeTypesStrings.GetStringConnection(connectors[0].GetGaugeType());
-            // The first connector's help is shown; a connector without help hides the box.
-            textHelp.Text = connectors[0].GetHelp();
-            textHelp.Visible = textHelp.Text != "";
-            textInfo.Text = strings_Connection.ConnectionNotDetected;
+            // The first connector's help is shown; a connector may have none.
+            labelHelp.Text = connectors[0].GetHelp();
+            labelInfo.Text = strings_Connection.ConnectionNotDetected;
             searchTimer.Start();
         }
 
@@ -67,7 +66,7 @@ namespace Zenderen.Zenderen_DATA.GUI
                 if (found)
                 {
                     searchTimer.Stop();
-                    textInfo.Text = info;
+                    labelInfo.Text = info;
                     worker = new Thread(connector.AcceptDeviceData);
                     worker.IsBackground = true;
                     worker.Start(connector.GetThreadParams(accepter, this, Progress, CloseByConnector));
@@ -75,7 +74,7 @@ namespace Zenderen.Zenderen_DATA.GUI
                 }
                 texts.Add(info);
             }
-            textInfo.Text = string.Join(Environment.NewLine + Environment.NewLine, texts.Distinct());
+            labelInfo.Text = string.Join(Environment.NewLine + Environment.NewLine, texts.Distinct());
         }
 
         void Progress(int max, int value)
@@ -118,30 +117,25 @@ namespace Zenderen.Zenderen_DATA.GUI
         private void InitializeComponent()
         {
             searchTimer = new System.Windows.Forms.Timer();
-            textInfo = new TextBox();
-            textHelp = new TextBox();
+            labelInfo = new Label();
+            labelHelp = new Label();
             progressBar = new ProgressBar();
             buttonCancel = new Button();
             SuspendLayout();
             searchTimer.Interval = 500;
             searchTimer.Tick += new EventHandler(searchTimer_Tick);
-            textInfo.Location = new Point(12, 12);
-            textInfo.Size = new Size(420, 120);
-            textInfo.Multiline = true;
-            textInfo.ReadOnly = true;
-            textHelp.Location = new Point(12, 140);
-            textHelp.Size = new Size(420, 120);
-            textHelp.Multiline = true;
-            textHelp.ReadOnly = true;
-            textHelp.ScrollBars = ScrollBars.Vertical;
-            progressBar.Location = new Point(12, 268);
+            labelInfo.Location = new Point(12, 12);
+            labelInfo.Size = new Size(420, 120);
+            labelHelp.Location = new Point(12, 140);
+            labelHelp.Size = new Size(420, 220);
+            progressBar.Location = new Point(12, 368);
             progressBar.Size = new Size(420, 20);
-            buttonCancel.Location = new Point(332, 296);
+            buttonCancel.Location = new Point(332, 396);
             buttonCancel.Size = new Size(100, 26);
             buttonCancel.Text = strings_GUI.CancelButtonText;
             buttonCancel.DialogResult = DialogResult.Cancel;
-            ClientSize = new Size(444, 334);
-            Controls.AddRange(new Control[] { textInfo, textHelp, progressBar, buttonCancel });
+            ClientSize = new Size(444, 434);
+            Controls.AddRange(new Control[] { labelInfo, labelHelp, progressBar, buttonCancel });
             CancelButton = buttonCancel;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;

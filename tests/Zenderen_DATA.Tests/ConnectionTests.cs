@@ -58,8 +58,8 @@ namespace Zenderen.Tests
 
         /// <summary>
         /// Clicks the item (a menu path from the Gauge button, or the quick-connect button) in a
-        /// new main window; onDialog runs on the first tick that finds the connection dialog open,
-        /// onTick on every tick (with any message box the connector shows). After 20 s the dialog
+        /// new main window; onDialog (if any) runs on the first tick that finds the connection dialog
+        /// open, onTick (if any) on every tick (with any message box the connector shows). After 20 s the dialog
         /// is closed. Returns the gauge of the new tab, or null when no tab was opened.
         /// </summary>
         static GaugeBasic Read(Action<Form> onDialog, Action<Form, Form> onTick, params string[] menu)
@@ -82,7 +82,7 @@ namespace Zenderen.Tests
                     if (found == null)
                         return;
                     if (dialog == null)
-                        onDialog(dialog = found);
+                        onDialog?.Invoke(dialog = found);
                     onTick?.Invoke(dialog, open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"));
                     if (DateTime.Now > end)
                         dialog.Close();
@@ -90,10 +90,7 @@ namespace Zenderen.Tests
                 timer.Start();
                 item.PerformClick();
                 TabControl tabs = Probe.Get<TabControl>(main, "tabDevices");
-                GaugeBasic gauge = tabs.TabCount == 0 ? null : ((DevicePage)tabs.SelectedTab).GetGauge();
-                foreach (Control page in tabs.TabPages)
-                    page.Dispose();
-                return gauge;
+                return tabs.TabCount == 0 ? null : ((DevicePage)tabs.SelectedTab).GetGauge();
             }
         }
 
@@ -128,7 +125,7 @@ namespace Zenderen.Tests
         public void UsbVirtualComGaugeIsFoundThroughTheRegistryAndRead()
         {
             StartSerialGauge(Path.Combine(Devices, "ktu.hex"), "10c4_ea60");
-            GaugeBasic gauge = Read(dialog => { }, null, "Hardness", Name(GaugeTypes.Zenderen_TU));
+            GaugeBasic gauge = Read(null, null, "Hardness", Name(GaugeTypes.Zenderen_TU));
 
             Assert.Equal(GaugeTypes.Zenderen_TU, gauge.GetGaugeType());
             Assert.Equal(new[] { new[] { 45.5f, 46.2f, 47f }, new[] { 210f, 215f } }, Points(gauge));
@@ -140,7 +137,7 @@ namespace Zenderen.Tests
             int ticks = 0;
             string text = null;
             Thread worker = null;
-            GaugeBasic gauge = Read(dialog => { }, (dialog, box) =>
+            GaugeBasic gauge = Read(null, (dialog, box) =>
             {
                 if (++ticks < 8)
                     return;
@@ -154,7 +151,7 @@ namespace Zenderen.Tests
             Assert.Equal(strings_Connection.ConnectionNotDetected, text);
 
             Environment.SetEnvironmentVariable("HIDAPI_DUMP", Path.Combine(Devices, "k6c.hex"));
-            gauge = Read(dialog => { }, null);
+            gauge = Read(null, null);
 
             Assert.Equal(GaugeTypes.Zenderen_K6c, gauge.GetGaugeType());
             Assert.Equal(new[] { new[] { 12.5f, 13f, 11.75f }, new[] { 40.2f, 39.8f } }, Points(gauge));
@@ -165,7 +162,7 @@ namespace Zenderen.Tests
         {
             // The K5 entry looks for a K5 on USB virtual COM and for a K6C working as a K5 on HID.
             Environment.SetEnvironmentVariable("HIDAPI_DUMP", Path.Combine(Devices, "k5hid.hex"));
-            GaugeBasic gauge = Read(dialog => { }, null, "Coating thickness", Name(GaugeTypes.Zenderen_K5));
+            GaugeBasic gauge = Read(null, null, "Coating thickness", Name(GaugeTypes.Zenderen_K5));
 
             Assert.Equal(GaugeTypes.Zenderen_K5, gauge.GetGaugeType());
             Assert.Equal(new[] { new[] { 0.12f, 0.5f }, new[] { 1.25f } }, Points(gauge));

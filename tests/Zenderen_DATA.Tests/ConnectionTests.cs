@@ -82,7 +82,10 @@ namespace Zenderen.Tests
                     if (found == null)
                         return;
                     if (dialog == null)
-                        onDialog?.Invoke(dialog = found);
+                    {
+                        dialog = found;
+                        onDialog?.Invoke(dialog);
+                    }
                     onTick?.Invoke(dialog, open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"));
                     if (DateTime.Now > end)
                         dialog.Close();

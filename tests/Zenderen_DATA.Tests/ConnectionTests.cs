@@ -59,8 +59,8 @@ namespace Zenderen.Tests
         /// <summary>
         /// Clicks the item (a menu path from the Gauge button, or the quick-connect button) in a
         /// new main window; onDialog (if any) runs on the first tick that finds the connection dialog
-        /// open, onTick (if any) on every tick (with any message box the connector shows). After 20 s the dialog
-        /// is closed. Returns the gauge of the new tab, or null when no tab was opened.
+        /// open, onTick (if any) on every tick (with any message box the connector shows). After 20 s
+        /// every window but the main one is closed. Returns the gauge of the new tab, or null when no tab was opened.
         /// </summary>
         static GaugeBasic Read(Action<Form> onDialog, Action<Form, Form> onTick, params string[] menu)
         {
@@ -78,6 +78,9 @@ namespace Zenderen.Tests
                 timer.Tick += (s, e) =>
                 {
                     Form[] open = Application.OpenForms.Cast<Form>().ToArray();
+                    if (DateTime.Now > end)
+                        foreach (Form form in open.Where(f => f != main))
+                            form.BeginInvoke((MethodInvoker)form.Close);
                     Form found = open.FirstOrDefault(f => f is FormCOMConnector || f is FormUSBConnector);
                     if (found == null)
                         return;
@@ -87,8 +90,6 @@ namespace Zenderen.Tests
                         onDialog?.Invoke(dialog);
                     }
                     onTick?.Invoke(dialog, open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"));
-                    if (DateTime.Now > end)
-                        dialog.Close();
                 };
                 timer.Start();
                 item.PerformClick();

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO.Ports;
-using System.Threading;
 using System.Windows.Forms;
 using Zenderen.Gauges;
 using Zenderen.Zenderen_DATA.Connection;
@@ -13,16 +12,13 @@ namespace Zenderen.Zenderen_DATA.GUI
     /// connector reads the gauge on a worker thread. The gauge reaches the accepter before
     /// ShowDialog returns.
     /// </summary>
-    class FormCOMConnector : Form
+    class FormCOMConnector : FormConnector
     {
-        NewGaugeAccepter accepter;
         ConnectorSerialPort connector;
-        Thread worker;
 
         ComboBox comboPorts;
         Button buttonConnect;
         Label labelHelp;
-        ProgressBar progressBar;
         Button buttonCancel;
 
         public FormCOMConnector(NewGaugeAccepter accepter, ConnectorSerialPort connector)
@@ -46,38 +42,7 @@ namespace Zenderen.Zenderen_DATA.GUI
         {
             buttonConnect.Enabled = false;
             comboPorts.Enabled = false;
-            worker = new Thread(connector.AcceptDeviceData);
-            worker.IsBackground = true;
-            worker.Start(new ConnectorThreadParams_SerialPort(accepter, this, Progress, CloseByConnector, (string)comboPorts.SelectedItem));
-        }
-
-        void Progress(int max, int value)
-        {
-            progressBar.Maximum = max;
-            progressBar.Value = Math.Min(value, max);
-        }
-
-        void CloseByConnector()
-        {
-            Close();
-        }
-
-        /// <summary>
-        /// A worker that has handed over its gauge suspends itself; one still waiting is stopped.
-        /// Abort on a suspended thread throws on .NET, which then needs Resume to finish it.
-        /// </summary>
-        void FormCOMConnector_FormClosed(object sender, FormClosedEventArgs e)
-        {
-            if (worker == null)
-                return;
-            try
-            {
-                worker.Abort();
-            }
-            catch (ThreadStateException)
-            {
-                worker.Resume();
-            }
+            StartWorker(connector.AcceptDeviceData, new ConnectorThreadParams_SerialPort(accepter, this, Progress, CloseByConnector, (string)comboPorts.SelectedItem));
         }
 
         private void InitializeComponent()
@@ -85,7 +50,6 @@ namespace Zenderen.Zenderen_DATA.GUI
             comboPorts = new ComboBox();
             buttonConnect = new Button();
             labelHelp = new Label();
-            progressBar = new ProgressBar();
             buttonCancel = new Button();
             SuspendLayout();
             comboPorts.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -111,7 +75,6 @@ namespace Zenderen.Zenderen_DATA.GUI
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            FormClosed += new FormClosedEventHandler(FormCOMConnector_FormClosed);
             ResumeLayout(false);
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Zenderen.Gauges;
 using Zenderen.Zenderen_DATA.Connection;
@@ -13,16 +12,13 @@ namespace Zenderen.Zenderen_DATA.GUI
     /// Dialog that looks for a USB gauge with each connector in turn until one finds it, then reads
     /// the gauge on a worker thread. The gauge reaches the accepter before ShowDialog returns.
     /// </summary>
-    class FormUSBConnector : Form
+    class FormUSBConnector : FormConnector
     {
-        NewGaugeAccepter accepter;
         List<IConnectorUSB> connectors;
-        Thread worker;
 
         System.Windows.Forms.Timer searchTimer;
         Label labelInfo;
         Label labelHelp;
-        ProgressBar progressBar;
         Button buttonCancel;
 
         public FormUSBConnector(NewGaugeAccepter accepter, IConnectorUSB connector)
@@ -67,9 +63,7 @@ namespace Zenderen.Zenderen_DATA.GUI
                 {
                     searchTimer.Stop();
                     labelInfo.Text = info;
-                    worker = new Thread(connector.AcceptDeviceData);
-                    worker.IsBackground = true;
-                    worker.Start(connector.GetThreadParams(accepter, this, Progress, CloseByConnector));
+                    StartWorker(connector.AcceptDeviceData, connector.GetThreadParams(accepter, this, Progress, CloseByConnector));
                     return;
                 }
                 texts.Add(info);
@@ -77,34 +71,9 @@ namespace Zenderen.Zenderen_DATA.GUI
             labelInfo.Text = string.Join(Environment.NewLine + Environment.NewLine, texts.Distinct());
         }
 
-        void Progress(int max, int value)
-        {
-            progressBar.Maximum = max;
-            progressBar.Value = Math.Min(value, max);
-        }
-
-        void CloseByConnector()
-        {
-            Close();
-        }
-
-        /// <summary>
-        /// A worker that has handed over its gauge suspends itself; one still reading is stopped.
-        /// Abort on a suspended thread throws on .NET, which then needs Resume to finish it.
-        /// </summary>
         void FormUSBConnector_FormClosed(object sender, FormClosedEventArgs e)
         {
             searchTimer.Stop();
-            if (worker == null)
-                return;
-            try
-            {
-                worker.Abort();
-            }
-            catch (ThreadStateException)
-            {
-                worker.Resume();
-            }
         }
 
         protected override void Dispose(bool disposing)
@@ -119,7 +88,6 @@ namespace Zenderen.Zenderen_DATA.GUI
             searchTimer = new System.Windows.Forms.Timer();
             labelInfo = new Label();
             labelHelp = new Label();
-            progressBar = new ProgressBar();
             buttonCancel = new Button();
             SuspendLayout();
             searchTimer.Interval = 500;

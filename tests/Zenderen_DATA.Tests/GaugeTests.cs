@@ -19,6 +19,11 @@ namespace Zenderen.Tests
     /// </summary>
     public class GaugeTests
     {
+        public GaugeTests()
+        {
+            Probe.DesktopFolder();
+        }
+
         const BindingFlags NP = BindingFlags.Instance | BindingFlags.NonPublic;
         static readonly Encoding Cp = Encoding.GetEncoding(1251);
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using Xunit;
 
@@ -16,6 +18,15 @@ namespace Zenderen.Tests
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, All).GetValue(target);
+        }
+
+        /// <summary>
+        /// Mono's file dialogs start in the desktop folder; where a fresh machine lacks it, they
+        /// first show a message box that no test answers.
+        /// </summary>
+        public static void DesktopFolder()
+        {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
         }
 
         public static object Call(object target, string method, params object[] args)

@@ -13,6 +13,11 @@ namespace Zenderen.Tests
 {
     public class ReportTests
     {
+        public ReportTests()
+        {
+            Probe.DesktopFolder();
+        }
+
         // K5 dump: two ignored bytes, batch count, batch lengths, readings (0xC000: tenths), FF FF.
         static GaugeK5 Gauge(params int[][] batches)
         {

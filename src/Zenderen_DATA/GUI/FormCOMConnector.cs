@@ -19,7 +19,6 @@ namespace Zenderen.Zenderen_DATA.GUI
         ComboBox comboPorts;
         Button buttonConnect;
         Label labelHelp;
-        Button buttonCancel;
 
         public FormCOMConnector(NewGaugeAccepter accepter, ConnectorSerialPort connector)
         {
@@ -50,7 +49,6 @@ namespace Zenderen.Zenderen_DATA.GUI
             comboPorts = new ComboBox();
             buttonConnect = new Button();
             labelHelp = new Label();
-            buttonCancel = new Button();
             SuspendLayout();
             comboPorts.DropDownStyle = ComboBoxStyle.DropDownList;
             comboPorts.Location = new Point(12, 12);
@@ -63,18 +61,9 @@ namespace Zenderen.Zenderen_DATA.GUI
             progressBar.Location = new Point(12, 120);
             progressBar.Size = new Size(310, 20);
             buttonCancel.Location = new Point(222, 148);
-            buttonCancel.Size = new Size(100, 26);
-            buttonCancel.Text = strings_GUI.CancelButtonText;
-            buttonCancel.DialogResult = DialogResult.Cancel;
             ClientSize = new Size(334, 186);
             Controls.AddRange(new Control[] { comboPorts, buttonConnect, labelHelp, progressBar, buttonCancel });
             AcceptButton = buttonConnect;
-            CancelButton = buttonCancel;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
             ResumeLayout(false);
         }
     }

@@ -14,7 +14,24 @@ namespace Zenderen.Zenderen_DATA.GUI
     {
         protected NewGaugeAccepter accepter;
         protected ProgressBar progressBar = new ProgressBar();
+        protected Button buttonCancel = new Button();
         protected Thread worker;
+
+        /// <summary>
+        /// The frame both dialogs share: a fixed dialog with a Cancel button.
+        /// </summary>
+        protected FormConnector()
+        {
+            buttonCancel.Size = new System.Drawing.Size(100, 26);
+            buttonCancel.Text = strings_GUI.CancelButtonText;
+            buttonCancel.DialogResult = DialogResult.Cancel;
+            CancelButton = buttonCancel;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+        }
 
         protected void StartWorker(ParameterizedThreadStart read, object threadParams)
         {

@@ -19,7 +19,6 @@ namespace Zenderen.Zenderen_DATA.GUI
         System.Windows.Forms.Timer searchTimer;
         Label labelInfo;
         Label labelHelp;
-        Button buttonCancel;
 
         public FormUSBConnector(NewGaugeAccepter accepter, IConnectorUSB connector)
             : this(accepter, new List<IConnectorUSB> { connector })
@@ -88,7 +87,6 @@ namespace Zenderen.Zenderen_DATA.GUI
             searchTimer = new System.Windows.Forms.Timer();
             labelInfo = new Label();
             labelHelp = new Label();
-            buttonCancel = new Button();
             SuspendLayout();
             searchTimer.Interval = 500;
             searchTimer.Tick += new EventHandler(searchTimer_Tick);
@@ -99,17 +97,8 @@ namespace Zenderen.Zenderen_DATA.GUI
             progressBar.Location = new Point(12, 508);
             progressBar.Size = new Size(500, 20);
             buttonCancel.Location = new Point(412, 536);
-            buttonCancel.Size = new Size(100, 26);
-            buttonCancel.Text = strings_GUI.CancelButtonText;
-            buttonCancel.DialogResult = DialogResult.Cancel;
             ClientSize = new Size(524, 574);
             Controls.AddRange(new Control[] { labelInfo, labelHelp, progressBar, buttonCancel });
-            CancelButton = buttonCancel;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
             FormClosed += new FormClosedEventHandler(FormUSBConnector_FormClosed);
             ResumeLayout(false);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Xunit;
@@ -78,6 +79,8 @@ namespace Zenderen.Tests
             Pump();
             Assert.Equal(3, points.Rows.Count);
             Assert.Equal(5.5f, (float)points.Rows[1].Cells["final"].Value);
+            // The header is shown in full, not cut when the grid is bound again.
+            Assert.True(points.Columns["final"].Width >= TextRenderer.MeasureText(points.Columns["final"].HeaderText, points.Font).Width);
             Assert.Equal("5.233", Stat(1));
             Assert.Equal("5.5", Stat(4));
             Assert.Equal(3, Probe.Get<Chart>(Field<ChartPage>("chartPage"), "chartData").Series[0].Points.Count);
@@ -130,6 +133,27 @@ namespace Zenderen.Tests
             string[] lines = Clipboard.GetText().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(4, lines.Length);
             Assert.Equal("2\t13.0\tTrue", lines[1]);
+        }
+
+        [Fact]
+        public void ClosingAChangedPageAnsweredNoRemovesAndDisposesIt()
+        {
+            // A point edited: the page is changed and the focus stays in its points grid.
+            Probe.Call(page, "gridPoints_TableChanged", null, EventArgs.Empty);
+            Field<GridPoints>("gridPoints").Focus();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (box != null)
+                        box.DialogResult = DialogResult.No;
+                };
+                timer.Start();
+                Probe.Call(form, "buttonClose_Click", null, EventArgs.Empty);
+            }
+            Assert.Empty(Probe.Get<TabControl>(form, "tabDevices").Controls);
+            Assert.True(page.IsDisposed);
         }
 
         [Fact]

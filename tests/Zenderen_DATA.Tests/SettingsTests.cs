@@ -20,6 +20,7 @@ namespace Zenderen.Tests
             {
                 timer.Tick += (s, e) =>
                 {
+                    if (Application.OpenForms.Count == 0) return;
                     Form top = Application.OpenForms[Application.OpenForms.Count - 1];
                     if (!top.Modal || top == last) return;
                     last = top;

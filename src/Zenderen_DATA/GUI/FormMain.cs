@@ -622,7 +622,11 @@ namespace Zenderen.Zenderen_DATA.GUI
                     // This removes the selected tab, not the page argument. Callers must pass the
                     // selected page; FormMain_FormClosing selects tab 0 before each call for this
                     // reason.
+                    TabPage closed = tabDevices.SelectedTab;
+                    // Focus leaves the page first: Mono fails to move it off a removed tab.
+                    tabDevices.Focus();
                     tabDevices.Controls.Remove(tabDevices.SelectedTab);
+                    closed.Dispose();
                     if (tabDevices.Controls.Count == 0)
                     {
                         tabDevices.Visible = false;
@@ -634,7 +638,10 @@ namespace Zenderen.Zenderen_DATA.GUI
             }
             else
             {
+                TabPage closed = tabDevices.SelectedTab;
+                tabDevices.Focus();
                 tabDevices.Controls.Remove(tabDevices.SelectedTab);
+                closed.Dispose();
                 if (tabDevices.Controls.Count == 0)
                 {
                     tabDevices.Visible = false;

@@ -52,6 +52,8 @@ namespace Zenderen.Zenderen_DATA.GUI
             Columns["isActive"].DisplayIndex = 2;
             Columns["final"].DisplayIndex = 1;
             Columns["index"].DisplayIndex = 0;
+            // Mono sizes the columns before the texts above are set, and cuts them.
+            AutoResizeColumns();
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Xunit;
@@ -141,17 +140,8 @@ namespace Zenderen.Tests
             // A point edited: the page is changed and the focus stays in its points grid.
             Probe.Call(page, "gridPoints_TableChanged", null, EventArgs.Empty);
             Field<GridPoints>("gridPoints").Focus();
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                    if (box != null)
-                        box.DialogResult = DialogResult.No;
-                };
-                timer.Start();
-                Probe.Call(form, "buttonClose_Click", null, EventArgs.Empty);
-            }
+            Probe.OnModal(box => box.DialogResult = DialogResult.No);
+            Probe.Call(form, "buttonClose_Click", null, EventArgs.Empty);
             Assert.Empty(Probe.Get<TabControl>(form, "tabDevices").Controls);
             Assert.True(page.IsDisposed);
         }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 // The forms share Settings.Default and one UI thread model: tests run one at a time.
@@ -32,6 +34,21 @@ namespace Zenderen.Tests
         public static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, All).Invoke(target, args);
+        }
+
+        // ShowDialog blocks the test: a timer answers the next modal dialog once the loop shows it.
+        public static void OnModal(Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (f == null)
+                    return;
+                timer.Dispose();
+                act(f);
+            };
+            timer.Start();
         }
     }
 }

@@ -58,21 +58,6 @@ namespace Zenderen.Tests
             return Probe.Get<WebPanel>(Application.OpenForms.OfType<FormReport>().Last(), "webPanel");
         }
 
-        // ShowDialog blocks the test: a timer answers the next modal dialog once the loop shows it.
-        static void OnModal(Action<Form> act)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
-                if (f == null)
-                    return;
-                timer.Dispose();
-                act(f);
-            };
-            timer.Start();
-        }
-
         static IEnumerable<Control> All(Control c)
         {
             return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -81,7 +66,7 @@ namespace Zenderen.Tests
         // Types the path into Mono's file dialog and presses its Open/Save button.
         static void FileDialog(string path)
         {
-            OnModal(f =>
+            Probe.OnModal(f =>
             {
                 All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 ((Button)f.AcceptButton).PerformClick();
@@ -118,7 +103,7 @@ namespace Zenderen.Tests
                 DataGridView grid = Get<GridGroups>(Page(main, gauge), "gridGroups");
                 grid.CurrentCell = grid.Rows[1].Cells[0];
                 int[] ticked = null;
-                OnModal(f =>
+                Probe.OnModal(f =>
                 {
                     CheckedListBox list = Get<CheckedListBox>(f, "listGroups");
                     ticked = list.CheckedIndices.Cast<int>().ToArray();

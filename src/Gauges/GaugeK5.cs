@@ -131,9 +131,10 @@ namespace Zenderen.Gauges
                     toRaw = 10;
                 }
 
-                // The added 0.5 rounds to the nearest code.
+                // The added 0.5 rounds to the nearest code. A code that rounds to zero takes no
+                // sign bits, as Transform reads 0x3000 itself as positive.
                 ushort raw = (ushort)(formatted * toRaw + 0.5f);
-                raw = (ushort)((int)raw | scaleMask | mask);
+                raw = (ushort)((int)raw | scaleMask | (raw == 0 ? 0 : mask));
                 dr["raw"] = (float)raw;
             }
         }

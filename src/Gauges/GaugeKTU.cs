@@ -211,6 +211,7 @@ namespace Zenderen.Gauges
 
             if (versionRecognition == -1)
             {
+                throw new GaugeException(strings_Gauges.ErrorDataTransferFormat + GaugeTypesStrings.GetString(GetGaugeType()));
             }
             else
             {

@@ -5,7 +5,8 @@
  * program's request) has the gauge answer with the file's reports, which hid_read_timeout returns
  * one by one as 64-byte reports: [0] = 0, [1] = payload length, payload from [2]; once they are
  * used up a read waits its timeout and returns 0. The file is text: one report a line, the
- * payload as hex bytes, "-" for a zero-length report, '#' starts a comment. Only the 12 functions
+ * payload as hex bytes, "-" for a zero-length report, "~" for a read that the gauge leaves
+ * unanswered (it times out), '#' starts a comment. Only the 12 functions
  * Connection/HIDAPI.cs declares are here, with its argument types.
  */
 #include <stdio.h>
@@ -34,6 +35,7 @@ struct hid_device_info {
 static char device_path[] = "stand-in";
 static int device;
 static unsigned char reports[MAX_REPORTS][REPORT_SIZE];
+static char silent[MAX_REPORTS];
 static int report_count, next_report;
 
 /* Reads the dump into reports; returns 0 when there is no gauge (no readable file). */
@@ -52,9 +54,12 @@ static int load_reports(void)
 
         line[strcspn(line, "#")] = 0;
         memset(report, 0, REPORT_SIZE);
+        silent[report_count] = 0;
         for (token = strtok(line, " \t\r\n"); token; token = strtok(NULL, " \t\r\n")) {
             any = 1;
-            if (strcmp(token, "-") != 0 && report[1] < REPORT_SIZE - 2)
+            if (strcmp(token, "~") == 0)
+                silent[report_count] = 1;
+            else if (strcmp(token, "-") != 0 && report[1] < REPORT_SIZE - 2)
                 report[2 + report[1]++] = (unsigned char)strtoul(token, NULL, 16);
         }
         report_count += any;
@@ -142,7 +147,8 @@ int hid_write(void *dev, const unsigned char *data, unsigned int length)
 
 int hid_read_timeout(void *dev, unsigned char *data, unsigned int length, int milliseconds)
 {
-    if (next_report >= report_count) {
+    if (next_report >= report_count || silent[next_report]) {
+        next_report += next_report < report_count;
         usleep(milliseconds > 0 ? milliseconds * 1000 : 0);
         return 0;
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Xunit;
@@ -109,13 +110,15 @@ namespace Zenderen.Tests
             points.Focus();
             points.CurrentCell = points.Rows[0].Cells["final"];
             points.BeginEdit(true);
-            points.EditingControl.Text = "16.3";
+            points.EditingControl.Text = "27.9";
             points.EndEdit();
             Pump();
             DataRow row = gauge.GetGroup(0).GetPointsTable().Rows[0];
-            Assert.Equal(16.3f, (float)row["final"]);
+            Assert.Equal(27.9f, (float)row["final"]);
             Assert.True((bool)row["isEdited"]);
-            Assert.Equal("13.4", Stat(1));
+            Assert.Equal("16.3", Stat(1));
+            // The histogram counts every reading, the largest too.
+            Assert.Equal(4, Probe.Get<Chart>(Field<ChartPage>("chartPage"), "chartHist").Series[0].Points.Sum(p => p.YValues[0]));
             Assert.True(page.IsDocChanged());
         }
 
@@ -135,15 +138,38 @@ namespace Zenderen.Tests
         }
 
         [Fact]
-        public void ClosingAChangedPageAnsweredNoRemovesAndDisposesIt()
+        public void ClosingAChangedPageKeepsItWhenItsSaveIsCancelledAndAnsweredNoRemovesAndDisposesIt()
         {
             // A point edited: the page is changed and the focus stays in its points grid.
             Probe.Call(page, "gridPoints_TableChanged", null, EventArgs.Empty);
             Field<GridPoints>("gridPoints").Focus();
+            Probe.DesktopFolder();
+            Probe.OnModal(box =>
+            {
+                box.DialogResult = DialogResult.Yes;
+                Probe.OnModal(dialog => dialog.DialogResult = DialogResult.Cancel);
+            });
+            Probe.Call(form, "buttonClose_Click", null, EventArgs.Empty);
+            Assert.Same(page, Probe.Get<TabControl>(form, "tabDevices").SelectedTab);
+
             Probe.OnModal(box => box.DialogResult = DialogResult.No);
             Probe.Call(form, "buttonClose_Click", null, EventArgs.Empty);
             Assert.Empty(Probe.Get<TabControl>(form, "tabDevices").Controls);
             Assert.True(page.IsDisposed);
+        }
+
+        [Fact]
+        public void AfterASplitterDragInStepsThePanelsFollowTheWindowAgain()
+        {
+            SplitContainer container = Field<SplitContainer>("containerH");
+            int width = container.Panel2.Width;
+            // A drag raises SplitterMoving on every step and SplitterMoved once at its end.
+            for (int i = 0; i < 3; i++)
+                container.OnSplitterMoving(new SplitterCancelEventArgs(0, 0, 0, 0));
+            container.OnSplitterMoved(new SplitterEventArgs(0, 0, 0, 0));
+            form.Width += 200;
+            Pump();
+            Assert.True(container.Panel2.Width > width);
         }
 
         [Fact]

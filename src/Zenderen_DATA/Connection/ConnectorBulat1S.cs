@@ -52,7 +52,9 @@ namespace Zenderen.Zenderen_DATA.Connection
                 param = (ConnectorThreadParams_SerialPort)args;
 
                 // The read state is cleared on every call, so a repeated download starts with the
-                // length unknown and no 0xFF seen.
+                // length unknown, no 0xFF seen and the type still to be told by the header.
+                gaugeType = GaugeTypes.Bulat_1S;
+                readingFinished = false;
                 bulat2TotalLen = 0;
                 firstWordRead = false;
                 byteFF = 0;

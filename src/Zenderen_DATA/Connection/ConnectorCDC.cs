@@ -46,7 +46,10 @@ namespace Zenderen.Zenderen_DATA.Connection
                 subkey_vid_pid = tmp.OpenSubKey(curPlace);
                 subkey_device_params = subkey_vid_pid.OpenSubKey("Device Parameters");
                 if (subkey_device_params == null)
+                {
+                    subkey_vid_pid.Close();
                     continue;
+                }
                 string portName = (string)subkey_device_params.GetValue("PortName", "");
                 if (portName != "")
                     portsArrayList.Add(portName);
@@ -54,6 +57,7 @@ namespace Zenderen.Zenderen_DATA.Connection
                 subkey_device_params.Close();
                 subkey_vid_pid.Close();
             }
+            tmp.Close();
             if (portsArrayList.Count == 0)
                 throw new ConnectorException(strings_Connection.ErrorCDCDriverNotValidOrNotFound);
 

@@ -105,7 +105,10 @@ namespace Zenderen.Zenderen_DATA.Connection
 
                         do
                         {
-                            if (HidAPI.hid_read_timeout(handle, buffer, 64, 1000) == -1)
+                            // A read that times out returns 0 and brings no report, so it is made
+                            // again.
+                            while ((bufferLen = HidAPI.hid_read_timeout(handle, buffer, 64, 1000)) == 0) { }
+                            if (bufferLen == -1)
                             {
                                 throw new ConnectorException();
                             }
@@ -123,7 +126,8 @@ namespace Zenderen.Zenderen_DATA.Connection
 
                         do
                         {
-                            if (HidAPI.hid_read_timeout(handle, buffer, 64, 1000) == -1)
+                            while ((bufferLen = HidAPI.hid_read_timeout(handle, buffer, 64, 1000)) == 0) { }
+                            if (bufferLen == -1)
                             {
                                 throw new ConnectorException();
                             }

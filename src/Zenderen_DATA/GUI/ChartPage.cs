@@ -207,6 +207,7 @@ namespace Zenderen.Zenderen_DATA.GUI
             pageHist.Update();
             // GetTempFileName creates an empty .tmp file; changing the extension yields a
             // different path, so the image is written next to that empty file rather than into it.
+            // The .tmp keeps the name taken until the report deletes both with its images.
             dataChartPath = Path.ChangeExtension(Path.GetTempFileName(), "png");
             chartData.SaveImage(dataChartPath, ChartImageFormat.Png);
             histChartPath = Path.ChangeExtension(Path.GetTempFileName(), "png");
@@ -214,6 +215,7 @@ namespace Zenderen.Zenderen_DATA.GUI
             {
                 Image ii = GenerateImageFromString(labelNotEnoughData.Text);                
                 ii.Save(histChartPath, System.Drawing.Imaging.ImageFormat.Png);
+                ii.Dispose();
             }
             else
             {
@@ -419,9 +421,10 @@ namespace Zenderen.Zenderen_DATA.GUI
                 {
                     // Readings are sorted, so a single forward cursor assigns each reading to the
                     // first bin whose right edge is at or above it; a reading equal to an edge
-                    // goes to the lower bin. The inner break stops the index before it runs past
-                    // the list once every reading is placed.
-                    while (data[currData] <= xLeft[j])
+                    // goes to the lower bin. The last bin takes the rest, as its summed edge can
+                    // fall just below the largest reading. The inner break stops the index before
+                    // it runs past the list once every reading is placed.
+                    while (data[currData] <= xLeft[j] || j == count - 1)
                     {
                         h[j]++;
                         currData ++;

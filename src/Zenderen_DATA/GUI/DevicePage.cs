@@ -390,17 +390,26 @@ namespace Zenderen.Zenderen_DATA.GUI
         }
 
         /// <summary>
+        /// Set from the first move step of a drag until it ends: SplitterMoving comes on every
+        /// step, SplitterMoved once.
+        /// </summary>
+        bool splitterMoving;
+
+        /// <summary>
         /// Pairs with SuspendLayout in SplitterMoving so the panels lay out once the drag ends, not
         /// on every move step.
         /// </summary>
         void containerH_SplitterMoved(object sender, SplitterEventArgs e)
         {
+            splitterMoving = false;
             (sender as SplitContainer).ResumeLayout();
         }
 
         void containerH_SplitterMoving(object sender, SplitterCancelEventArgs e)
         {
-            (sender as SplitContainer).SuspendLayout();
+            if (!splitterMoving)
+                (sender as SplitContainer).SuspendLayout();
+            splitterMoving = true;
         }
         #endregion
         #endregion

@@ -390,7 +390,10 @@ namespace Zenderen.Zenderen_DATA.GUI
 
 
         // ==================   **** SAVE ****    ====
-        void Save(DevicePage page)
+        /// <summary>
+        /// Returns true only when the file was written.
+        /// </summary>
+        bool Save(DevicePage page)
         {
             // http://stackoverflow.com/questions/1751920/form-validation-textbox-still-in-edit-mode-when-directly-causing-a-click-event
             // validate WinForms
@@ -405,7 +408,7 @@ namespace Zenderen.Zenderen_DATA.GUI
             sfd.FileName = Path.GetFileName(page.GetFileName());
 
             // Cancelling the dialog leaves the page and its changed state untouched.
-            if (sfd.ShowDialog() != DialogResult.OK) return;
+            if (sfd.ShowDialog() != DialogResult.OK) return false;
 
             try
             {
@@ -424,7 +427,9 @@ namespace Zenderen.Zenderen_DATA.GUI
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
+                return false;
             }
+            return true;
         }
 
         private void buttonSave_Click(object sender, EventArgs e)
@@ -588,7 +593,8 @@ namespace Zenderen.Zenderen_DATA.GUI
 
         /// <summary>
         /// Asks to save when the page is changed or has never been saved, then removes it. Returns
-        /// true only when the user chooses Cancel, and in that case the page stays open.
+        /// true only when the user chooses Cancel, or Yes and the page is not saved, and in that
+        /// case the page stays open.
         /// </summary>
         bool ClosePage(DevicePage page)
         {
@@ -616,8 +622,8 @@ namespace Zenderen.Zenderen_DATA.GUI
                 }
                 else if (result == DialogResult.Yes || result == DialogResult.No)
                 {
-                    if (result == DialogResult.Yes)
-                    { Save(page); }
+                    if (result == DialogResult.Yes && !Save(page))
+                    { return true; }
 
                     // This removes the selected tab, not the page argument. Callers must pass the
                     // selected page; FormMain_FormClosing selects tab 0 before each call for this
@@ -772,6 +778,7 @@ namespace Zenderen.Zenderen_DATA.GUI
                 // The connector form is modal. Any gauge it reads is handed back through the ga
                 // delegate before ShowDialog returns, so newGauge can be checked right after.
                 connector.ShowDialog(this);
+                connector.Dispose();
                 // в connector.ShowDialog() произошло чтение толщиномера его обработка
                 if (newGauge != null)
                 {

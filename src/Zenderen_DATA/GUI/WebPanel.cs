@@ -395,6 +395,7 @@ namespace Zenderen.Zenderen_DATA.GUI
                         // Only IOException is skipped; other errors such as access denied
                         // propagate and stop the loop.
                         File.Delete(tempPath);
+                        File.Delete(Path.ChangeExtension(tempPath, "tmp"));
                     }
                     catch (IOException)
                     {

@@ -101,7 +101,7 @@ namespace Zenderen.Gauges
         /// </summary>
         public virtual void WriteMfcArchiveIs1SN(MFCArchiveWriter archiveWriter)
         {
-            archiveWriter.Write((int)0);
+            archiveWriter.Write(0);
         }
 
         public int ReadMfcArchiveIs1SN(MFCArchiveReader archiveReader)

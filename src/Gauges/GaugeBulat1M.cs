@@ -56,11 +56,11 @@ namespace Zenderen.Gauges
                 // 0x4064 gives 100, read as 10.0.
                 if (raw1 > 0x4000)
                 {
-                    points[i] = ((float)(raw1 - 0x4000) / (float)100);
+                    points[i] = ((float)(raw1 - 0x4000) / 100);
                 }
                 else
                 {
-                    points[i] = ((float)raw1) / (float)10;
+                    points[i] = ((float)raw1) / 10;
                 }
             }
 

@@ -28,7 +28,7 @@ namespace Zenderen.Gauges
 
             byte srcCheckSum = 0;
 
-            for (int i = 0; i < (int)byteArray.Length; i += 2)
+            for (int i = 0; i < byteArray.Length; i += 2)
             {
                 // A high byte of 255 ends the offset table. Its low byte must equal the sum of the
                 // table bytes, and the readings start right after it.

@@ -45,34 +45,32 @@ namespace Zenderen.Gauges
             groupList = new ArrayList();
             // Batches are read until only the two checksum bytes remain. A zero-length batch is
             // still added as a group.
-            while (!(pos >= buf.Count - 2))
+            while (pos < buf.Count - 2)
             {
+                if (pos + 2 > buf.Count)
                 {
-                    if (pos + 2 > buf.Count)
-                    {
-                        throw new GaugeException(strings_Gauges.CheckSumError);
-                    }
-                    // The byte length is halved to get the reading count.
-                    int n = ((byte)buf[pos + 0] * 256 + (byte)buf[pos + 1]) / 2;
-                    if (pos + 2 + n * 2 > buf.Count)
-                    {
-                        throw new GaugeException(strings_Gauges.CheckSumError);
-                    }
-                    float[] points = new float[n];
-                    pos += 2;
-                    int k;
-                    for (k = 0; k < n; ++k)
-                    {
-                        // Big-endian codes are cast to short, so set top bits come out negative.
-                        // Bulat5.StaticTransform later sees these negative codes.
-                        points[k] = (short)((byte)buf[pos + k * 2] * 256 + (byte)buf[pos + k * 2 + 1]);
-                    }
-                    pos += k * 2;
-
-                    GroupBulat2 gr = new GroupBulat2(new GroupBasic(n, points));
-
-                    groupList.Add(gr);
+                    throw new GaugeException(strings_Gauges.CheckSumError);
                 }
+                // The byte length is halved to get the reading count.
+                int n = ((byte)buf[pos + 0] * 256 + (byte)buf[pos + 1]) / 2;
+                if (pos + 2 + n * 2 > buf.Count)
+                {
+                    throw new GaugeException(strings_Gauges.CheckSumError);
+                }
+                float[] points = new float[n];
+                pos += 2;
+                int k;
+                for (k = 0; k < n; ++k)
+                {
+                    // Big-endian codes are cast to short, so set top bits come out negative.
+                    // Bulat5.StaticTransform later sees these negative codes.
+                    points[k] = (short)((byte)buf[pos + k * 2] * 256 + (byte)buf[pos + k * 2 + 1]);
+                }
+                pos += k * 2;
+
+                GroupBulat2 gr = new GroupBulat2(new GroupBasic(n, points));
+
+                groupList.Add(gr);
             }
 
             foreach (GroupBulat2 retGroup in groupList)

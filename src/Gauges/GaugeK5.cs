@@ -134,7 +134,7 @@ namespace Zenderen.Gauges
                 // The added 0.5 rounds to the nearest code. A code that rounds to zero takes no
                 // sign bits, as Transform reads 0x3000 itself as positive.
                 ushort raw = (ushort)(formatted * toRaw + 0.5f);
-                raw = (ushort)((int)raw | scaleMask | (raw == 0 ? 0 : mask));
+                raw = (ushort)(raw | scaleMask | (raw == 0 ? 0 : mask));
                 dr["raw"] = (float)raw;
             }
         }
@@ -148,7 +148,7 @@ namespace Zenderen.Gauges
                 int raw = (int)(float)dr["raw"];
                 // Bits 14 and 15 select the divisor (10000, 1000, 100 or 10). If the low bits
                 // exceed 0x3000, the value is negative with its 12-bit magnitude.
-                float n; n = n = raw & 0x3fff;
+                float n = raw & 0x3fff;
                 if (n > 0x3000)
                     n = -(float)(raw & 0xfff);
                 switch (raw & 0xc000)

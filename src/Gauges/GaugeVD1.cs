@@ -21,7 +21,7 @@ namespace Zenderen.Gauges
             int i, j, k;
             // The buffer holds little-endian 16-bit words. Word 0 is the last word index read as
             // data, and word 1 plus 2 is the word index where readings start.
-            int groupCount = ((byte)buf[1] << 8) + ((byte)buf[0]);
+            int lastWordIndex = ((byte)buf[1] << 8) + ((byte)buf[0]);
             int gaugeGroupsWithNamesCount = 0;
             gaugeGroupsThresholdsCombinedCount = ((byte)buf[3] << 8) + ((byte)buf[2]) + 2;
             // Word 2 must be nonzero for any group to be parsed; otherwise the list stays empty
@@ -29,7 +29,7 @@ namespace Zenderen.Gauges
             if ((((byte)buf[5] << 8) + ((byte)buf[4])) > 0)
             {
                 i = gaugeGroupsThresholdsCombinedCount;
-                while (i <= groupCount)
+                while (i <= lastWordIndex)
                 {
                     // Group n's reading count is stored at word n+2, so counts and readings
                     // advance together.

@@ -56,9 +56,7 @@ namespace Zenderen.Zenderen_DATA.Connection
 
                 try
                 {
-                    // The baud rate is written out here rather than taken from GetBaudRate.
-                    // Changing one without the other makes them disagree.
-                    port = new SerialPort(param.portName, 2400, Parity.None, 8, StopBits.One);
+                    port = new SerialPort(param.portName, GetBaudRate(), Parity.None, 8, StopBits.One);
 
                     // Регистрируется подпрограмма для динамического чтения данных с СОМ-порта.
                     port.DataReceived += new SerialDataReceivedEventHandler(DataReceivedHandler);

@@ -64,7 +64,7 @@ namespace Zenderen.Zenderen_DATA.Connection
 
                 try
                 {
-                    port = new SerialPort(param.portName, 2400);
+                    port = new SerialPort(param.portName, GetBaudRate());
 
                     // Из-за отсутсвия этих установок сбрасывается USB соединение.
                     port.DataBits = 8;

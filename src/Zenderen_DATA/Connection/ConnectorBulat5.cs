@@ -13,10 +13,9 @@ namespace Zenderen.Zenderen_DATA.Connection
     public class ConnectorBulat5 : ConnectorSerialPort
     {
         /// <summary>
-        /// new hides a base member of the same name. Being static, the rate is available without a
-        /// connector instance.
+        /// Static, so the rate is available without a connector instance.
         /// </summary>
-        public new static int BaudRate() { return 2400; }
+        public static int BaudRate() { return 2400; }
 
         protected override int GetBaudRate() { return BaudRate(); }
 
@@ -29,7 +28,7 @@ namespace Zenderen.Zenderen_DATA.Connection
         /// Динамическое чтение данных с СОМ-порта.
         /// Вызывается при отправке любого количество байтов.
         /// </summary>
-        public new static void DataReceived(ArrayList buf, SerialPort port, ref int progressBarLen, ConnectorThreadParams param, ref bool readingFinished)
+        public static void DataReceived(ArrayList buf, SerialPort port, ref int progressBarLen, ConnectorThreadParams param, ref bool readingFinished)
         {
             // Static so the same parsing can run on state held elsewhere. progressBarLen and
             // readingFinished are passed by ref so the caller's variables see the changes.

@@ -84,12 +84,12 @@ namespace Zenderen.Zenderen_DATA.Connection
                         // aborts through ConnectorException.
                         do
                         {
-                            if (HidAPI.hid_write(handle, buffer, 64) == -1)
+                            if (HidAPI.hid_write(handle, buffer, reportSize) == -1)
                             {
                                 throw new ConnectorException();
                             }
 
-                            bufferLen = HidAPI.hid_read_timeout(handle, buffer, 64, 1000);
+                            bufferLen = HidAPI.hid_read_timeout(handle, buffer, reportSize, 1000);
                             if (bufferLen == -1)
                             {
                                 throw new ConnectorException();
@@ -107,7 +107,7 @@ namespace Zenderen.Zenderen_DATA.Connection
                         {
                             // A read that times out returns 0 and brings no report, so it is made
                             // again.
-                            while ((bufferLen = HidAPI.hid_read_timeout(handle, buffer, 64, 1000)) == 0) { }
+                            while ((bufferLen = HidAPI.hid_read_timeout(handle, buffer, reportSize, 1000)) == 0) { }
                             if (bufferLen == -1)
                             {
                                 throw new ConnectorException();
@@ -126,7 +126,7 @@ namespace Zenderen.Zenderen_DATA.Connection
 
                         do
                         {
-                            while ((bufferLen = HidAPI.hid_read_timeout(handle, buffer, 64, 1000)) == 0) { }
+                            while ((bufferLen = HidAPI.hid_read_timeout(handle, buffer, reportSize, 1000)) == 0) { }
                             if (bufferLen == -1)
                             {
                                 throw new ConnectorException();

@@ -473,7 +473,6 @@ namespace Zenderen.Zenderen_DATA.GUI
 			chartData.Series[seriesName].ChartType = SeriesChartType.Line;
 			chartData.Series[seriesName].MarkerStyle = MarkerStyle.Circle;
 			chartData.Series[seriesName].MarkerSize = 7;
-			string format = group.GetFormat();
 			string measure = group.GetMeasure();
             DataTable points = group.GetPointsTable();
             string units = group.GetUnits();

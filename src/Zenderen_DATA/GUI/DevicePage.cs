@@ -55,17 +55,17 @@ namespace Zenderen.Zenderen_DATA.GUI
             gridPoints.TableChanged += new EventHandler(gridPoints_TableChanged);
             gridPoints.Enter +=new EventHandler(child_Enter);
             gridPoints.Leave += new EventHandler(child_Leave);
-            gridPoints.MouseDown += new MouseEventHandler(child_MouseUp);
+            gridPoints.MouseDown += new MouseEventHandler(child_MouseDown);
           
             statBox = new StatBox();
             statBox.Enter += new EventHandler(child_Enter);
             statBox.Leave += new EventHandler(child_Leave);
-            statBox.MouseDown += new MouseEventHandler(child_MouseUp);
+            statBox.MouseDown += new MouseEventHandler(child_MouseDown);
 
             commentBox = new CommentBox(gauge);
             commentBox.Enter += new EventHandler(child_Enter);
             commentBox.Leave += new EventHandler(child_Leave);
-            commentBox.MouseDown += new MouseEventHandler(child_MouseUp);
+            commentBox.MouseDown += new MouseEventHandler(child_MouseDown);
             commentBox.TextChanged += new EventHandler(commentBox_TextChanged);
 
             gaugeInfoBox = new GaugeInfoBox(
@@ -180,7 +180,7 @@ namespace Zenderen.Zenderen_DATA.GUI
         /// A right click moves focus to the control first, so Enter configures the toolstrip and
         /// context menu before the menu shows. Hooked to MouseDown: Mono shows the menu before MouseUp.
         /// </summary>
-        void child_MouseUp(object sender, MouseEventArgs e)
+        void child_MouseDown(object sender, MouseEventArgs e)
         {
             if (sender is ToolEditUser)
             {
@@ -224,9 +224,6 @@ namespace Zenderen.Zenderen_DATA.GUI
         /// </summary>
         void gridPoints_TableChanged(object sender, EventArgs e)
         {
-            String measure = currentGroup.GetMeasure() + ", " + currentGroup.GetUnits();
-
-
             docChanged = true;
 
             statBox.RefreshTable(currentGroup);
@@ -299,7 +296,6 @@ namespace Zenderen.Zenderen_DATA.GUI
                 currentGroupNum = e.RowIndex + 1;
                 System.Data.DataTable dt = currentGroup.GetPointsTable();
                 gridPoints.LoadData(dt, currentGroup.GetFormat());
-                String measure = currentGroup.GetMeasure() + ", " + currentGroup.GetUnits();
 
                 statBox.RefreshTable(currentGroup);
                 chartPage.RefreshChart(currentGroup);

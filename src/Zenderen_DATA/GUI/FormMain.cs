@@ -483,7 +483,6 @@ namespace Zenderen.Zenderen_DATA.GUI
                         MFCArchiveReader ar = new MFCArchiveReader(stream);
 
                         GaugeBasic gauge;
-                        TabPage vp = new TabPage("error");
                         GaugeTypes type = GaugeTypesStrings.GetTypeOfExtension(ext);
                         if (type == GaugeTypes.Bulat_1S)
                         {
@@ -561,16 +560,16 @@ namespace Zenderen.Zenderen_DATA.GUI
                         catch (System.IO.EndOfStreamException)
                         {
                         }
-                        vp = new DevicePage(gauge, toolstripEditProvider, ofd.FileName);
+                        TabPage vp = new DevicePage(gauge, toolstripEditProvider, ofd.FileName);
                         tabDevices.Controls.Add(vp);
                         tabDevices.SelectTab(vp);
                         tabDevices.Visible = true;
                     }
 
                 }
-                catch (GaugeException cc)
+                catch (GaugeException ex)
                 {
-                    MessageBox.Show(cc.Message);
+                    MessageBox.Show(ex.Message);
                 }
                 catch (ArgumentException)
                 {

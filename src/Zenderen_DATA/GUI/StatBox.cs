@@ -350,11 +350,11 @@ namespace Zenderen.Zenderen_DATA.GUI
                 data.Rows[2]["single"] = single_deviation;
                 // Coefficient of variation in percent, made positive for negative means; a zero
                 // mean yields infinity or NaN. Example: mean 2 and deviation 0.816 give 40.82.
-                data.Rows[3]["single"] = Math.Abs((float)((single_deviation / single_mean) * 100.0f));
+                data.Rows[3]["single"] = Math.Abs((single_deviation / single_mean) * 100.0f);
                 data.Rows[4]["single"] = list_single[list_single.Count - 1];
                 data.Rows[5]["single"] = list_single[0];
                 // размах
-                data.Rows[6]["single"] = (float)(list_single[list_single.Count - 1] - list_single[0]);
+                data.Rows[6]["single"] = list_single[list_single.Count - 1] - list_single[0];
 
                 data.Rows[1]["val"] = ((float)data.Rows[1]["single"]).ToString(strFormat);
                 data.Rows[2]["val"] = ((float)data.Rows[2]["single"]).ToString(strFormat);
@@ -443,7 +443,7 @@ namespace Zenderen.Zenderen_DATA.GUI
             menu.Items.AddRange(items);
             this.ContextMenuStrip = menu;
 
-            this.MouseUp += GridPoints_MouseUp;
+            this.MouseUp += StatBox_MouseUp;
             this.ContextMenuStrip.Opening += ContextMenuStrip_Opening;
         }
 
@@ -485,7 +485,7 @@ namespace Zenderen.Zenderen_DATA.GUI
         /// <summary>
         /// Задает выделенную строку там, где ПКМ
         /// </summary>
-        private void GridPoints_MouseUp(object sender, MouseEventArgs e)
+        private void StatBox_MouseUp(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
             {

@@ -252,7 +252,7 @@ namespace Zenderen.Zenderen_DATA.Report
                 allBatches.AppendLine(batch.ToString());
             }
 
-            StringBuilder outerTemp = new StringBuilder(Zenderen_DATA.Resources.report_template.ToString());
+            StringBuilder outerTemp = new StringBuilder(Zenderen_DATA.Resources.report_template);
             //HTML do not support "\t"
             outerTemp.Replace("{body}", allBatches.ToString());
             // Runs after the batches are inserted, so the tabs from the table and tag-list

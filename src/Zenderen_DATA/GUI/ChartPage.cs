@@ -213,9 +213,9 @@ namespace Zenderen.Zenderen_DATA.GUI
             histChartPath = Path.ChangeExtension(Path.GetTempFileName(), "png");
             if (notEnoughData)
             {
-                Image ii = GenerateImageFromString(labelNotEnoughData.Text);                
-                ii.Save(histChartPath, System.Drawing.Imaging.ImageFormat.Png);
-                ii.Dispose();
+                Image noticeImage = GenerateImageFromString(labelNotEnoughData.Text);                
+                noticeImage.Save(histChartPath, System.Drawing.Imaging.ImageFormat.Png);
+                noticeImage.Dispose();
             }
             else
             {
@@ -333,28 +333,28 @@ namespace Zenderen.Zenderen_DATA.GUI
          /// </summary>
          void chart_UpdateAxesBounds()
          {
-             double aa; double bb;
-             bool x1, x2;
-             x1 = double.TryParse(txmin.Text, out aa);
-             x2 = double.TryParse(txmax.Text, out bb);
+             double xmin; double xmax;
+             bool minParsed, maxParsed;
+             minParsed = double.TryParse(txmin.Text, out xmin);
+             maxParsed = double.TryParse(txmax.Text, out xmax);
 
              // Each axis is applied on its own, so valid X bounds still take effect when the Y
              // boxes are invalid, and the other way round. The view is given as a start position
              // plus a width, so the width is max minus min.
-             if (x1 && x2 && (aa < bb))
+             if (minParsed && maxParsed && (xmin < xmax))
              {
-                 chartData.ChartAreas[areaName].AxisX.ScaleView.Position = aa;
-                 chartData.ChartAreas[areaName].AxisX.ScaleView.Size = bb - aa;
+                 chartData.ChartAreas[areaName].AxisX.ScaleView.Position = xmin;
+                 chartData.ChartAreas[areaName].AxisX.ScaleView.Size = xmax - xmin;
              }
 
-             double cc; double dd;
-             x1 = double.TryParse(tymin.Text, out cc);
-             x2 = double.TryParse(tymax.Text, out dd);
+             double ymin; double ymax;
+             minParsed = double.TryParse(tymin.Text, out ymin);
+             maxParsed = double.TryParse(tymax.Text, out ymax);
 
-             if (x1 && x2 && (cc < dd))
+             if (minParsed && maxParsed && (ymin < ymax))
              {
-                 chartData.ChartAreas[areaName].AxisY.ScaleView.Position = cc;
-                 chartData.ChartAreas[areaName].AxisY.ScaleView.Size = dd - cc;
+                 chartData.ChartAreas[areaName].AxisY.ScaleView.Position = ymin;
+                 chartData.ChartAreas[areaName].AxisY.ScaleView.Size = ymax - ymin;
                  // Lets the Y view be scrolled or zoomed in steps as small as 0.2.
                  chartData.ChartAreas[areaName].AxisY.ScaleView.SmallScrollMinSize = 0.2;
              }

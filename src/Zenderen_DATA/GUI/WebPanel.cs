@@ -294,7 +294,7 @@ namespace Zenderen.Zenderen_DATA.GUI
         // кнопка сохранить отчет
         private void SaveReportHTML(string text)
         {
-            StringBuilder stream = new StringBuilder(text);
+            StringBuilder html = new StringBuilder(text);
             SaveFileDialog SaveFileDialog1 = new SaveFileDialog();
             SaveFileDialog1.FileName = "NewReport";
             SaveFileDialog1.Filter = "HTML files|*.html";
@@ -319,10 +319,10 @@ namespace Zenderen.Zenderen_DATA.GUI
                     string reportPictPath = string.Format("{0}/{1}", filename, fileName);
                     // Absolute temp paths in the HTML become relative ones, so the replace only
                     // works if the text contains them exactly as stored.
-                    stream.Replace(tempPath, reportPictPath);
+                    html.Replace(tempPath, reportPictPath);
                 }
                 // save report
-                File.WriteAllText(SaveFileDialog1.FileName, stream.ToString());
+                File.WriteAllText(SaveFileDialog1.FileName, html.ToString());
             }
         }
 
